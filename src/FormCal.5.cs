@@ -1,0 +1,827 @@
+using System;
+using System.Windows.Forms;
+
+namespace Xducer_Cal_Sled
+{
+    public partial class FormCal : Form
+    {
+        void CheckKeys_txtCS(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtCS;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtCS = txtCS1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtCS = txtCS0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    double newValTmp;
+                    if (double.TryParse(common.language.ConvertRadixChar(txtCS.Text.Trim(), true), out newValTmp))
+                    {
+                        DialogResult result = DialogResult.Yes;
+
+                        if ((Math.Round(Math.Abs(1.0 - newValTmp) * 1000000.0) / 1000000.0) >= 0.15)
+                        {
+                            result = MessageBox.Show(
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_That_is_a_huge_change_in_span__, 1.0),
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Very_large_span_value, 1.0),
+                                MessageBoxButtons.YesNo,
+                                MessageBoxIcon.Question);
+                        }
+
+                        if (result == DialogResult.Yes)
+                        {
+                            SetTimer(false);
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + ":{";
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "CAL_SPAN " + newValTmp.ToString("G" + (8).ToString());
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "SPAN?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out newValTmp))
+                                {
+                                    dut.SetSpan(newValTmp);
+                                    if (scientificToolStripMenuItem.Checked == true)
+                                    {
+                                        txtCS.Text = dummy.Trim();
+                                    }
+                                    else
+                                    {
+                                        txtCS.Text = common.language.ConvertRadixChar(dut.GetSpan().ToString(), false);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "CALU";
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "SC " + newValTmp.ToString("G" + (7).ToString());
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "SC?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Split(' ').Length >= 2)
+                                {
+                                    string[] theArray = dummy.Split(' ');
+                                    if (double.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out newValTmp))
+                                    {
+                                        dut.SetSpan(newValTmp);
+                                        txtCS.Text = common.language.ConvertRadixChar(theArray[dummy.Split(' ').Length - 1].Trim(),false);
+                                    }
+                                }
+                            }
+                            Application.DoEvents();
+                            SetTimer(true);
+                        }
+
+                        txtCS.BackColor = System.Drawing.Color.White;
+                    }
+                    else
+                    {
+                        MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    txtCS.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": CS A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void CheckKeys_txtFL(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtFL;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtFL = txtFL1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtFL = txtFL0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    int Tmp;
+
+                    if (int.TryParse(common.language.ConvertRadixChar(txtFL.Text.Trim(),true), out Tmp))
+                    {
+                        if ((Tmp >= 0) && (Tmp <= 99))
+                        {
+                            SetTimer(false);
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + "FILTER " + Tmp.ToString();
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "FILTER?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1)
+                                {
+                                    dut.SetFilter(Convert.ToInt32(dummy));
+                                    txtFL.Text = dut.GetFilter().ToString();
+                                }
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "FL " + Tmp.ToString();
+                                dut.Talk(cmd, true, true);
+                                cmd = "#" + dut.GetAddress() + "FL?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Split(' ').Length >= 2)
+                                {
+                                    Tmp = 0;
+                                    string[] theArray = dummy.Split(' ');
+                                    if (int.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out Tmp))
+                                    {
+                                        dut.SetFilter(Tmp);
+                                        string[] tmpArray = dummy.Split(' ');
+                                        txtFL.Text = tmpArray[dummy.Split(' ').Length - 1].Trim();
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            Cursor = Cursors.Default;
+                            MessageBox.Show(
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Filter_must_be_between__, 1.0),
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_filter_value, 1.0),
+                                MessageBoxButtons.OK, 
+                                MessageBoxIcon.Warning);
+                            txtFL.Text = dut.GetFilter().ToString();
+                        }
+                    }
+                    else
+                    {
+                        Cursor = Cursors.Default;
+                        MessageBox.Show(
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0),
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_filter_value, 1.0),
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                    }
+
+                    txtFL.BackColor = System.Drawing.Color.White;
+                    Application.DoEvents();
+                    SetTimer(true);
+                }
+                else
+                {
+                    txtFL.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": FL A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void txtInterval_KeyPress(Object sender, KeyPressEventArgs e)
+        {
+            try
+            {
+                if (e.KeyChar == '\r')
+                {
+
+                }
+                else
+                {
+
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": Interval", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        // Decimal Point Location
+        int GetMaxDecimalPoint(Double maxRange, int maxResolution)
+        {
+            Int32 pRange;
+            int deciPoint;
+
+            if (maxResolution == 0)
+            {
+                return 1;
+            }
+            else
+            {
+                pRange = (Int32)(Math.Pow((double)10, (double)(maxResolution - 1)));
+                deciPoint = 0;
+                maxRange *= 1.00000001;
+                while (pRange > 0)
+                {
+                    if (maxRange < (Double)pRange)
+                    {
+                        ++deciPoint;
+                    }
+                    else
+                    {
+                        break;
+                    }
+                    pRange = (Int32)(pRange / 10);
+                }
+                return deciPoint;
+            }
+        }
+
+        private void FormCal_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+
+            try
+            {
+                if (timer_thread_instance != null)
+                {
+                    timerThreadActive = false;
+
+                    while (!timerDone) Application.DoEvents();
+
+                    timer_thread_instance.Join(1000);
+                    if (timer_thread_instance.IsAlive) timer_thread_instance.Abort();
+                    timer_thread_instance = null;
+                }
+                else
+                {
+                    timerThreadActive = false;
+                }
+
+                if (OutputMask != "")
+                {
+                    cmd = dut.CmdHeader + "OUTPUT_MASK " + OutputMask;
+                    dummy = dut.Talk(cmd);
+                    dummy = dut.Talk("SAVE");
+                }
+
+                if (OrigCmdSet != "")
+                {
+                    cmd = dut.CmdHeader + "cmd_set " + OrigCmdSet;
+                    dummy = dut.Talk(cmd);
+                    dummy = dut.Talk("SAVE");
+                }
+
+                dut.EndTalk();
+                Cursor.Current = Cursors.Default;
+
+            }
+            catch
+            {
+                Cursor.Current = Cursors.Default;
+            }
+
+            log.ActiveForm = eActiveForm.AF_MAIN;
+        }
+
+        private void txtReading_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        void CheckKeys_txtAZ(Object sender, KeyPressEventArgs e)
+        {
+            try
+            {
+                if (e.KeyChar == '\r')
+                {
+                    double newValTmp;
+
+                    if (double.TryParse(common.language.ConvertRadixChar(txtAZ.Text.Trim(), true), out newValTmp))
+                    {
+                        DialogResult result = DialogResult.Yes;
+
+                        newValTmp = common.ConvertUnits(newValTmp, dut.GetActiveUnitCode(), dut.GetNativeUnitCode());
+
+                        if ((Math.Round(Math.Abs(newValTmp) * 1000000.0) / 1000000.0) >= 0.1)
+                        {
+                            result = MessageBox.Show(
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_That_is_a_huge_change_in_zero__, 1.0),
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Very_large_zero_value, 1.0),
+                                MessageBoxButtons.YesNo,
+                                MessageBoxIcon.Question);
+                        }
+
+                        if (result == DialogResult.Yes)
+                        {
+                            SetTimer(false);
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + ":{";
+                                dut.Talk(cmd);
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "CALU";
+                                dut.Talk(cmd, true, true);
+                            }
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + "ANA_ZERO " + newValTmp.ToString("G" + (8).ToString());
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "ANA_ZERO?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out newValTmp))
+                                {
+                                    if (scientificToolStripMenuItem.Checked == true)
+                                    {
+                                        txtAZ.Text = dummy.Trim();
+                                    }
+                                    else
+                                    {
+                                        txtAZ.Text = common.language.ConvertRadixChar(newValTmp.ToString(), false);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "VZC " + newValTmp.ToString("G" + (7).ToString());
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "VZC?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Split(' ').Length >= 2)
+                                {
+                                    string[] theArray = dummy.Split(' ');
+                                    if (double.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out newValTmp))
+                                    {
+                                        txtAZ.Text = common.language.ConvertRadixChar(theArray[dummy.Split(' ').Length - 1].Trim(), false);
+                                    }
+                                }
+                            }
+
+                            Application.DoEvents();
+                            SetTimer(true);
+                        }
+
+                        txtAZ.BackColor = System.Drawing.Color.White;
+                    }
+                    else
+                    {
+                        MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    txtAZ.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": VZC A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void CheckKeys_txtAS(Object sender, KeyPressEventArgs e)
+        {
+            try
+            {
+                if (e.KeyChar == '\r')
+                {
+                    double newValTmp;
+
+                    if (double.TryParse(common.language.ConvertRadixChar(txtAS.Text.Trim(), true), out newValTmp))
+                    {
+                        DialogResult result = DialogResult.Yes;
+
+                        if ((Math.Round(Math.Abs(1.00 - newValTmp) * 1000000.0) / 1000000.0) >= 0.15)
+                        {
+                            result = MessageBox.Show(
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_That_is_a_huge_change_in_span__, 1.0),
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Very_large_span_value, 1.0),
+                                MessageBoxButtons.YesNo,
+                                MessageBoxIcon.Question);
+                        }
+
+                        if (result == DialogResult.Yes)
+                        {
+                            SetTimer(false);
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + ":{";
+                                dut.Talk(cmd);
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "CALU";
+                                dut.Talk(cmd, true, true);
+                            }
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + "ANA_SPAN " + newValTmp.ToString("G" + (8).ToString());
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "ANA_SPAN?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out newValTmp))
+                                {
+                                    if (scientificToolStripMenuItem.Checked == true)
+                                    {
+                                        txtAS.Text = dummy.Trim();
+                                    }
+                                    else
+                                    {
+                                        txtAS.Text = common.language.ConvertRadixChar(newValTmp.ToString(), false);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "VSC " + newValTmp.ToString("G" + (7).ToString());
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "VSC?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Split(' ').Length >= 2)
+                                {
+                                    string[] theArray = dummy.Split(' ');
+                                    if (double.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out newValTmp))
+                                    {
+                                        txtAS.Text = common.language.ConvertRadixChar(theArray[dummy.Split(' ').Length - 1].Trim(), false);
+                                    }
+                                }
+                            }
+
+                            Application.DoEvents();
+                            SetTimer(true);
+                        }
+
+                        txtAS.BackColor = System.Drawing.Color.White;
+                    }
+                    else
+                    {
+                        MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    txtAS.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": VSC A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        private void txtFL0_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        private void bRestartTimer_Click(object sender, EventArgs e)
+        {
+            SetTimer(false);
+
+            if (dut.NewXdu)
+            {
+                cmd = dut.CmdHeader + "CERR";
+                dummy = dut.Talk(cmd);
+                
+            }
+            else
+            {
+                cmd = "#" + dut.GetAddress() + "?";
+                dummy = dut.Talk(cmd);
+            }
+
+            Application.DoEvents();
+
+            SetTimer(true);
+        }
+
+        private void selectToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            
+        }
+
+        private void scientificToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SetTimer(false);
+            scientificToolStripMenuItem.Checked = true;
+            decimalToolStripMenuItem.Checked = false;
+
+            scientificToolStripMenuItem.Enabled = false;
+            decimalToolStripMenuItem.Enabled = true;
+
+            Properties.Settings.Default.NumFormat = true;
+            Properties.Settings.Default.Save();
+
+            TextBox txtMin, txtMax, txtCZ, txtCS;
+
+            if (dut.eRange == cTransducer.eActiveRange.AR_CHANNELB ||
+                dut.eRange == cTransducer.eActiveRange.AR_TURNDOWN2)
+            {
+                txtMin = txtMin1;
+                txtMax = txtMax1;
+                txtCZ = txtCZ1;
+                txtCS = txtCS1;
+            }
+            else
+            {
+                txtMin = txtMin0;
+                txtMax = txtMax0;
+                txtCZ = txtCZ0;
+                txtCS = txtCS0;
+            }
+
+            txtMin.Text = dut.Talk(dut.CmdHeader + "RANGE_MIN?").Trim();
+            txtMax.Text = dut.Talk(dut.CmdHeader + "RANGE_MAX?").Trim();
+            txtCZ.Text = dut.Talk(dut.CmdHeader + "ZERO?").Trim();
+            txtCS.Text = dut.Talk(dut.CmdHeader + "SPAN?").Trim();
+
+            if (dut.GetModel() == "CPT6030")
+            {
+                txtAMin.Text = dut.Talk(dut.CmdHeader + "ANA_MIN?").Trim();
+                txtAMax.Text = dut.Talk(dut.CmdHeader + "ANA_MAX?").Trim();
+                txtAZ.Text = dut.Talk(dut.CmdHeader + "ANA_ZERO?").Trim();
+                txtAS.Text = dut.Talk(dut.CmdHeader + "ANA_SPAN?").Trim();
+            }
+
+            Application.DoEvents();
+
+            SetTimer(true);
+            
+        }
+
+        private void decimalToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            decimalToolStripMenuItem.Checked = true;
+            scientificToolStripMenuItem.Checked = false;
+
+            decimalToolStripMenuItem.Enabled = false;
+            scientificToolStripMenuItem.Enabled = true;
+
+            Properties.Settings.Default.NumFormat = false;
+            Properties.Settings.Default.Save();
+
+            TextBox txtMin, txtMax, txtCZ, txtCS;
+
+            if (dut.eRange == cTransducer.eActiveRange.AR_CHANNELB ||
+                dut.eRange == cTransducer.eActiveRange.AR_TURNDOWN2)
+            {
+                txtMin = txtMin1;
+                txtMax = txtMax1;
+                txtCZ = txtCZ1;
+                txtCS = txtCS1;
+            }
+            else
+            {
+                txtMin = txtMin0;
+                txtMax = txtMax0;
+                txtCZ = txtCZ0;
+                txtCS = txtCS0;
+            }
+
+            txtMin.Text = double.Parse(txtMin.Text).ToString("F" + dut.resolution);
+            txtMax.Text = double.Parse(txtMax.Text).ToString("F" + dut.resolution);
+            txtCZ.Text = double.Parse(txtCZ.Text).ToString("F" + dut.resolution);
+            txtCS.Text = double.Parse(txtCS.Text).ToString("F" + dut.resolution);
+
+            if (dut.GetModel() == "CPT6030")
+            {
+                txtAMin.Text = double.Parse(txtAMin.Text).ToString("F" + dut.resolution);
+                txtAMax.Text = double.Parse(txtAMax.Text).ToString("F" + dut.resolution);
+                txtAZ.Text = double.Parse(txtAZ.Text).ToString("F" + dut.resolution);
+                txtAS.Text = double.Parse(txtAS.Text).ToString("F" + dut.resolution);
+            }
+            Application.DoEvents();
+            SetTimer(true);
+        }
+
+        private void txtRValue_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if(txtRValue.Text.Length < 3)
+            {
+                txtRValue.BackColor = System.Drawing.Color.Tomato;
+                bAZ.Enabled = false;
+                bATwoPoint.Enabled = false;
+                return;
+            }
+
+            double dblResult = 0.0;
+            string checkString = "";
+            if(Char.IsControl(e.KeyChar))
+            {
+                checkString = txtRValue.Text.Substring(0, txtRValue.Text.Length - 1);
+            }
+            else
+            {
+                checkString = txtRValue.Text + e.KeyChar;
+            }
+            if (Double.TryParse(checkString.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out dblResult))
+            {
+                if(dblResult >= 249.5 && dblResult <= 250.5)
+                {
+                    txtRValue.BackColor = System.Drawing.Color.White;
+                    Properties.Settings.Default.RValue = txtRValue.Text;
+                    Properties.Settings.Default.Save();
+                    bAZ.Enabled = true;
+                    bATwoPoint.Enabled = true;
+                }
+                else
+                {
+                    txtRValue.BackColor = System.Drawing.Color.Tomato;
+                    bAZ.Enabled = false;
+                    bATwoPoint.Enabled = false;
+                }
+            }
+            else
+            {
+                txtRValue.BackColor = System.Drawing.Color.Tomato;
+                bAZ.Enabled = false;
+                bATwoPoint.Enabled = false;
+            }         
+        }
+
+        private void bAZ_Click(object sender, EventArgs e)
+        {
+            int valuesCount = 0;
+            double average = 0.0, total = 0.0, myPV = 0.0, percent = 0.0;
+            double[] values = new double[30];
+            double myStdDev = 0.0;
+            TextBox txtMin, txtMax;
+
+            try
+            {
+                if (dut.eRange == cTransducer.eActiveRange.AR_TURNDOWN2 ||
+                    dut.eRange == cTransducer.eActiveRange.AR_CHANNELB)
+                {
+                    txtMin = txtMin1;
+                    txtMax = txtMax1;
+                }
+                else
+                {
+                    txtMin = txtMin0;
+                    txtMax = txtMax0;
+                }
+                dia_EnterNumericValue frmDiaEnter = new dia_EnterNumericValue(log,
+                    common.language.FindPhrase(cLanguage.Phrases.Phrases_Enter_measured_voltage__, 1.0) + "volts :");
+                frmDiaEnter.ShowDialog();
+                if (log.BufferString.Trim() != "" &&
+                        log.BufferString.Trim() != "-9999999999.99")
+                {
+                    SetTimer(false);
+                    if (dut.NewXdu)
+                    {
+                        double correctionmA = 0.0;
+                        if(double.TryParse(common.language.ConvertRadixChar(log.BufferString.Trim(), true), out myPV))
+                        {
+                            correctionmA = myPV / Double.Parse(txtRValue.Text) * 1000.0;
+                        }
+
+                        valuesCount = 0;
+                        for (int valueCounter = 0; valueCounter < 30; valueCounter++)
+                        {
+                            cmd = dut.CmdHeader + "PRESS?";
+                            dummy = dut.Talk(cmd);
+                            if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out myPV))
+                            {
+                                values[valueCounter] = myPV;
+                                total += myPV;
+                                valuesCount++;
+                            }
+                        }
+                        if (valuesCount > 0)
+                        {
+                            average = total / valuesCount;
+                            myStdDev = StdDev(values, false);
+                            myStdDev *= 100.0 / (Double.Parse(txtMax.Text) - Double.Parse(txtMin.Text));
+                            cmd = dut.CmdHeader + ":{";
+                            dut.Talk(cmd);
+
+                            // Find Zero mA
+                            double slope = (16.0 / (Double.Parse(txtMax0.Text) - Double.Parse(txtMin0.Text)));
+                            double yint = 4.0 - slope * Double.Parse(txtMin0.Text);
+                            double myZero = slope * average + yint - correctionmA + Double.Parse(txtAZ.Text);
+                            DialogResult result = DialogResult.Yes;
+                            if ((myZero / (dut.GetPMax(false) - dut.GetPMin(false)) * 100.0) < -20.0 ||
+                                (myZero / (dut.GetPMax(false) - dut.GetPMin(false)) * 100.0) > 20.0)
+                            {
+                                // Zero too small/large
+                                result = MessageBox.Show(
+                                    common.language.FindPhrase(cLanguage.Phrases.Phrases_That_is_a_huge_change_in_zero__, 1.0),
+                                    common.language.FindPhrase(cLanguage.Phrases.Phrases_Very_large_zero_value, 1.0),
+                                    MessageBoxButtons.YesNo,
+                                    MessageBoxIcon.Question);
+                            }
+                            else if (dut.NewXdu &&
+                                myStdDev > 0.01) 
+                            {
+                                result = MessageBox.Show("The standard deviation of the transducer readings is larger than 0.01%. Continue?", "Large Standard Deviation", 
+                                    MessageBoxButtons.YesNo,
+                                    MessageBoxIcon.Question);
+                            }
+                            if (result == DialogResult.Yes)
+                            {
+                                SetTimer(false);
+                                cmd = dut.CmdHeader + "ANA_ZERO " + myZero.ToString("G" + (8).ToString());
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "ANA_ZERO?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out myZero))
+                                {
+                                    if (scientificToolStripMenuItem.Checked == true)
+                                    {
+                                        txtAZ.Text = dummy.Trim();
+                                    }
+                                    else
+                                    {
+                                        txtAZ.Text = common.language.ConvertRadixChar(myZero.ToString(),false);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (double.TryParse(common.language.ConvertRadixChar(log.BufferString.Trim(), true), out myPV))
+                        {
+                            // zero correction
+                            cmd = "#" + dut.GetAddress() + "CALU";
+                            dut.Talk(cmd, true, true);
+                            cmd = "#" + dut.GetAddress() + "VZC " + (-1.0 * myPV).ToString();
+                            dut.Talk(cmd, true, true);
+                            cmd = "#" + dut.GetAddress() + "VZC?";
+                            dummy = dut.Talk(cmd).Trim();
+                            if (dummy.Split(' ').Length >= 2)
+                            {
+                                string[] theArray = dummy.Split(' ');
+                                if (double.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out myPV))
+                                {
+                                    txtAZ.Text = common.language.ConvertRadixChar(theArray[dummy.Split(' ').Length - 1].Trim(), false);
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(
+                        common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0), 
+                        "", 
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Warning);
+                }
+            }
+            catch
+            {
+
+            }
+            Application.DoEvents();
+            
+            SetTimer(true);
+        }
+
+        private void bAS_Click(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
