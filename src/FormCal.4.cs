@@ -605,6 +605,7 @@ namespace Xducer_Cal_Sled
             d = new FormLinearize(ref log, ref common, ref tsi, ref dut);
             d.StartPosition = FormStartPosition.CenterParent;
             d.ShowDialog();
+            log.txtBox = this.txtLog;
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;

@@ -212,6 +212,368 @@ namespace Xducer_Cal_Sled
             }
         }
 
+        void CheckKeys_txtCZ(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtCZ;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtCZ = txtCZ1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtCZ = txtCZ0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    double newValTmp;
+                    if (double.TryParse(common.language.ConvertRadixChar(txtCZ.Text.Trim(), true), out newValTmp))
+                    {
+                        DialogResult result = DialogResult.Yes;
+
+                        newValTmp = common.ConvertUnits(newValTmp, dut.GetActiveUnitCode(), dut.GetNativeUnitCode());
+
+                        if (Math.Abs(newValTmp / dut.GetPSpan(true) * 100.0) > 20.0)
+                        {
+                            result = MessageBox.Show(
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_That_is_a_huge_change_in_zero__, 1.0),
+                                common.language.FindPhrase(cLanguage.Phrases.Phrases_Very_large_zero_value, 1.0),
+                                MessageBoxButtons.YesNo,
+                                MessageBoxIcon.Question);
+                        }
+
+                        if (result == DialogResult.Yes)
+                        {
+                            SetTimer(false);
+
+                            if (dut.NewXdu)
+                            {
+                                cmd = dut.CmdHeader + ":{";
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "CAL_ZERO " + newValTmp.ToString("G" + (8).ToString());
+                                dut.Talk(cmd);
+
+                                cmd = dut.CmdHeader + "ZERO?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out newValTmp))
+                                {
+                                    dut.SetZero(newValTmp, true);
+                                    if (scientificToolStripMenuItem.Checked == true)
+                                    {
+                                        txtCZ.Text = dummy.Trim();
+                                    }
+                                    else
+                                    {
+                                        txtCZ.Text = common.language.ConvertRadixChar(dut.GetZero(false).ToString(), false);
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                cmd = "#" + dut.GetAddress() + "CALU";
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "ZC " + newValTmp.ToString("G" + (7).ToString());
+                                dut.Talk(cmd, true, true);
+
+                                cmd = "#" + dut.GetAddress() + "ZC?";
+                                dummy = dut.Talk(cmd).Trim();
+                                if (dummy.Split(' ').Length >= 2)
+                                {
+                                    string[] theArray = dummy.Split(' ');
+                                    if (double.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out newValTmp))
+                                    {
+                                        dut.SetZero(newValTmp, true);
+                                        txtCZ.Text = common.language.ConvertRadixChar(theArray[dummy.Split(' ').Length - 1].Trim(), false);
+                                    }
+                                }
+                            }
+                            Application.DoEvents();
+                            SetTimer(true);
+                        }
+
+                        txtCZ.BackColor = System.Drawing.Color.White;
+                    }
+                    else
+                    {
+                        MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_input_Please_try_again, 1.0), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    txtCZ.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": CZ A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void CheckKeys_txtAdd(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtAdd;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtAdd = txtAdd1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtAdd = txtAdd0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    string sAddress = txtAdd.Text.Trim();
+
+                    if (sAddress.Length != 1)
+                    {
+                        MessageBox.Show(
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Address_must_be_1__, 1.0),
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_Address, 1.0),
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                        txtAdd.Text = dut.GetAddress();
+                    }
+                    else if (!Char.IsLetterOrDigit(sAddress[0]) && sAddress != "*")
+                    {
+                        MessageBox.Show(
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Address_must_be_alphanumberic__, 1.0),
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_Address, 1.0),
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                        txtAdd.Text = dut.GetAddress();
+                    }
+                    else
+                    {
+                        SetTimer(false);
+
+                        if (dut.NewXdu)
+                        {
+                            cmd = dut.CmdHeader + "ADDRESS " + sAddress;
+                            dut.Talk(cmd);
+                            dut.SetAddress(sAddress);
+                            if (dut.CmdHeader != "")
+                            {
+                                dut.CmdHeader = "#" + sAddress;
+                            }
+
+                            cmd = dut.CmdHeader + "ADDRESS?";
+                            dummy = dut.Talk(cmd).Trim();
+                            if (dummy.Length == 1)
+                            {
+                                dut.SetAddress(dummy);
+                            }
+                        }
+                        else
+                        {
+                            cmd = "#" + dut.GetAddress() + "ADDRESS " + sAddress;
+                            dut.Talk(cmd, true, true);
+                            dut.SetAddress(sAddress);
+                        }
+                        txtAdd.Text = dut.GetAddress();
+
+                        Application.DoEvents();
+                        SetTimer(true);
+                    }
+
+                    txtAdd.BackColor = System.Drawing.Color.White;
+                }
+                else
+                {
+                    txtAdd.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": ADDRESS A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void CheckKeys_txtDOC(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtDOC;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtDOC = txtDOC1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtDOC = txtDOC0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    string sDOC = txtDOC.Text.Trim().Replace(",", "");
+
+                    if (System.Text.RegularExpressions.Regex.IsMatch(sDOC, "^[0-9]{6}$"))
+                    {
+                        SetTimer(false);
+
+                        if (dut.NewXdu)
+                        {
+                            cmd = dut.CmdHeader + "CAL_DATE " + sDOC.Substring(0, 2) + "," + sDOC.Substring(2, 2) + "," + sDOC.Substring(4, 2);
+                            dut.Talk(cmd);
+
+                            cmd = dut.CmdHeader + "CAL_DATE?";
+                            dummy = dut.Talk(cmd).Trim();
+                            if (dummy.Split(',').Length >= 2)
+                            {
+                                dut.SetDOC(dummy);
+                                txtDOC.Text = dut.GetDOC();
+                            }
+                        }
+                        else
+                        {
+                            cmd = "#" + dut.GetAddress() + "DC " + sDOC;
+                            dut.Talk(cmd, true, true);
+
+                            cmd = "#" + dut.GetAddress() + "DC?";
+                            dummy = dut.Talk(cmd).Trim();
+                            if (dummy.Split(' ').Length >= 2)
+                            {
+                                dut.SetDOC(dummy.Split(' ')[dummy.Split(' ').Length - 1].Trim());
+                                txtDOC.Text = dut.GetDOC();
+                            }
+                        }
+
+                        Application.DoEvents();
+                        SetTimer(true);
+                    }
+                    else
+                    {
+                        MessageBox.Show(
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Date_of_calibration_must_be_6_, 1.0),
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_Date_of_Calibration, 1.0),
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                        txtDOC.Text = dut.GetDOC();
+                    }
+
+                    txtDOC.BackColor = System.Drawing.Color.White;
+                }
+                else
+                {
+                    txtDOC.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": DC A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        void CheckKeys_txtDKD(Object sender, KeyPressEventArgs e)
+        {
+            TextBox txtDKD;
+
+            try
+            {
+                switch (dut.eRange)
+                {
+                    case cTransducer.eActiveRange.AR_CHANNELB:
+                    case cTransducer.eActiveRange.AR_TURNDOWN2:
+                        txtDKD = txtDKD1;
+                        break;
+
+                    case cTransducer.eActiveRange.AR_SINGLE:
+                    case cTransducer.eActiveRange.AR_TURNDOWN1:
+                    default:
+                        txtDKD = txtDKD0;
+                        break;
+                }
+
+                if (e.KeyChar == '\r')
+                {
+                    string sDKD = txtDKD.Text.Trim();
+
+                    if (sDKD.Length <= 16)
+                    {
+                        SetTimer(false);
+
+                        if (dut.NewXdu)
+                        {
+                            cmd = dut.CmdHeader + "STRING2 " + sDKD;
+                            dut.Talk(cmd);
+
+                            cmd = dut.CmdHeader + "STRING2?";
+                            dummy = dut.Talk(cmd).Trim();
+                            dut.SetDKD(dummy);
+                        }
+                        else
+                        {
+                            cmd = "#" + dut.GetAddress() + "DKD " + sDKD;
+                            dut.Talk(cmd, true, true);
+
+                            cmd = "#" + dut.GetAddress() + "DKD?";
+                            dummy = dut.Talk(cmd).Trim();
+                            var strTemp = "";
+                            for (int i = 2; i < dummy.Split(' ').Length; i++)
+                            {
+                                strTemp = strTemp + dummy.Split(' ')[i] + " ";
+                            }
+                            dut.SetDKD(strTemp.Trim());
+                        }
+                        txtDKD.Text = dut.GetDKD();
+
+                        Application.DoEvents();
+                        SetTimer(true);
+                    }
+                    else
+                    {
+                        MessageBox.Show(
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Cal_Cert_ID_can_only_be_a_max__, 1.0),
+                            common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_Cal_Cert_ID, 1.0),
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                    }
+
+                    txtDKD.BackColor = System.Drawing.Color.White;
+                }
+                else
+                {
+                    txtDKD.BackColor = System.Drawing.Color.Tomato;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": DKD A", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
         void txtInterval_KeyPress(Object sender, KeyPressEventArgs e)
         {
             try
@@ -230,6 +592,159 @@ namespace Xducer_Cal_Sled
                 log.Error = true;
                 Cursor = Cursors.Default;
                 MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": Interval", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        private void btnCollect_Click(object sender, EventArgs e)
+        {
+            if (bCollectData)
+            {
+                bCollectData = false;
+                btnCollect.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Collect_Data, 1.0);
+            }
+            else
+            {
+                SaveFileDialog saveFileDialog = new SaveFileDialog();
+                saveFileDialog.Title = common.language.FindPhrase(cLanguage.Phrases.Phrases_Save_as, 1.0);
+                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    sDataCollection_FilePath = saveFileDialog.FileName;
+                    timeIntervalStart = DateTime.MinValue;
+                    bCollectData = true;
+                    btnCollect.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Stop_Collect, 1.0);
+                }
+            }
+        }
+
+        // one line of the data collection file: two values separated by a tab
+        private void CollectData(string sValue1, string sValue2)
+        {
+            System.IO.File.AppendAllText(sDataCollection_FilePath, sValue1 + "\t" + sValue2 + "\r\n");
+        }
+
+        private void btnTare_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (dut.GetTare() == 0)
+                {
+                    SetTimer(false);
+
+                    if (dut.NewXdu)
+                    {
+                        cmd = dut.CmdHeader + "PRESS?";
+                        dummy = dut.Talk(cmd).Trim();
+                    }
+                    else
+                    {
+                        cmd = "#" + dut.GetAddress() + "?";
+                        dummy = dut.Talk(cmd).Trim();
+                        dummy = dummy.Split(' ')[dummy.Split(' ').Length - 1].Trim();
+                    }
+                    double dTare;
+                    if (double.TryParse(dummy, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dTare))
+                    {
+                        dut.SetTare(dTare);
+                        btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reset_Tare, 1.0);
+                        btnTare.BackColor = System.Drawing.Color.LimeGreen;
+                    }
+
+                    Application.DoEvents();
+                    SetTimer(true);
+                }
+                else
+                {
+                    dut.SetTare(0);
+                    btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Tare, 1.0);
+                    btnTare.BackColor = System.Drawing.SystemColors.ControlLight;
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": Tare", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
+        }
+
+        private void comboUnits_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            TextBox txtMin, txtMax, txtCZ;
+            ComboBox comboUnits;
+
+            try
+            {
+                if (dut.eRange == cTransducer.eActiveRange.AR_CHANNELB ||
+                    dut.eRange == cTransducer.eActiveRange.AR_TURNDOWN2)
+                {
+                    txtMin = txtMin1;
+                    txtMax = txtMax1;
+                    txtCZ = txtCZ1;
+                    comboUnits = comboUnits1;
+                }
+                else
+                {
+                    txtMin = txtMin0;
+                    txtMax = txtMax0;
+                    txtCZ = txtCZ0;
+                    comboUnits = comboUnits0;
+                }
+
+                int iUnitCode;
+                if (Int32.TryParse(comboUnits.Text.Trim().Split(':')[0], out iUnitCode))
+                {
+                    bUnitCodeChange = true;
+                    if (dut.NewXdu)
+                    {
+                        // the transducer reports in its unit: change it there
+                        SetTimer(false);
+
+                        cmd = dut.CmdHeader + "UNIT_INDEX " + iUnitCode.ToString();
+                        dut.Talk(cmd);
+                        dut.SetNativeUnitCode(iUnitCode);
+                        dut.SetActiveUnitCode(iUnitCode);
+
+                        double dValue;
+                        cmd = dut.CmdHeader + "RANGE_MIN?";
+                        dummy = dut.Talk(cmd).Trim();
+                        if ((dummy.Length >= 1) && (double.TryParse(dummy, out dValue)))
+                        {
+                            dut.SetPMin(dValue);
+                            txtMin.Text = scientificToolStripMenuItem.Checked ? dummy : common.language.ConvertRadixChar(dut.GetPMin(false).ToString());
+                        }
+                        cmd = dut.CmdHeader + "RANGE_MAX?";
+                        dummy = dut.Talk(cmd).Trim();
+                        if ((dummy.Length >= 1) && (double.TryParse(dummy, out dValue)))
+                        {
+                            dut.SetPMax(dValue);
+                            txtMax.Text = scientificToolStripMenuItem.Checked ? dummy : common.language.ConvertRadixChar(dut.GetPMax(false).ToString());
+                        }
+                        cmd = dut.CmdHeader + "ZERO?";
+                        dummy = dut.Talk(cmd).Trim();
+                        if ((dummy.Length >= 1) && (double.TryParse(dummy, out dValue)))
+                        {
+                            dut.SetZero(dValue, true);
+                            txtCZ.Text = scientificToolStripMenuItem.Checked ? dummy : common.language.ConvertRadixChar(dut.GetZero(false).ToString());
+                        }
+
+                        Application.DoEvents();
+                        SetTimer(true);
+                    }
+                    else
+                    {
+                        // the reading is converted from the transducer's unit on display
+                        dut.SetActiveUnitCode(iUnitCode);
+                        txtMin.Text = common.language.ConvertRadixChar(dut.GetPMin(false).ToString());
+                        txtMax.Text = common.language.ConvertRadixChar(dut.GetPMax(false).ToString());
+                        txtCZ.Text = common.language.ConvertRadixChar(dut.GetZero(false).ToString());
+                    }
+                }
+            }
+            catch
+            {
+                log.Error = true;
+                Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": Units", "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
         }
 

@@ -34,10 +34,6 @@ namespace Xducer_Cal_Sled
             FC_gbDataCollection
         }
 
-        private delegate void SetControlText(Control ctl_Target, string str_Text);
-
-        private delegate void SetControlTextColor(Control ctl_Target, Color clr_Color);
-
         private class cControlLocation
         {
             public eFormCalControl eCtrl { get; set; }

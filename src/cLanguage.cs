@@ -1931,7 +1931,7 @@ namespace Xducer_Cal_Sled
             }
         }
 
-        public String ConvertRadixChar(String sInput, bool bForCalculation)
+        public String ConvertRadixChar(String sInput, bool bForCalculation = false)
         {
             //Call this function to do a conversion to the local radix character. Send it what the number is. You don't need a check to see if
             //conversion is necessary as that is done in this function.
