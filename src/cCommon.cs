@@ -132,7 +132,7 @@ namespace Xducer_Cal_Sled
                     if (dValue.ToString().Split('.')[0].Trim().Substring(0, 1) == "-")
                     {
                         sBuf = sBuf + dValue.ToString().Split('.')[0].Substring(1, dValue.ToString().Split('.')[0].Length - 1);    // Add the first decimal part
-                        for (int i = 1; i < dValue.ToString().Split('.').Length - 1; i++)
+                        for (int i = 1; i < dValue.ToString().Split('.').Length; i++)
                         {
                             sBuf += dValue.ToString().Split('.')[i];                // Add the rest decimal part
                         }
@@ -140,7 +140,7 @@ namespace Xducer_Cal_Sled
                     }
                     else 
                     {
-                        for (int i = 0; i < dValue.ToString().Split('.').Length - 1; i++)
+                        for (int i = 0; i < dValue.ToString().Split('.').Length; i++)
                         {
                             sBuf += dValue.ToString().Split('.')[i];                // Add the rest decimal part
                         }
