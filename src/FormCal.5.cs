@@ -1174,7 +1174,7 @@ namespace Xducer_Cal_Sled
                 if(dblResult >= 249.5 && dblResult <= 250.5)
                 {
                     txtRValue.BackColor = System.Drawing.Color.White;
-                    Properties.Settings.Default.RValue = txtRValue.Text;
+                    Properties.Settings.Default.RValue = checkString.Trim();
                     Properties.Settings.Default.Save();
                     bAZ.Enabled = true;
                     bATwoPoint.Enabled = true;

@@ -66,6 +66,17 @@ namespace Xducer_Cal_Sled.Tests
                 .Invoke(control, new object[] { new KeyPressEventArgs(key) });
         }
 
+        // Types a value into a text box key by key
+        public static void Type(Control control, string text)
+        {
+            control.Text = "";
+            foreach (char c in text)
+            {
+                Key(control, c);
+                control.Text += c;
+            }
+        }
+
         // Types a value into a text box and confirms it with Enter; posted, as it may open a modal window
         public static void Enter(Control control, string text)
         {
@@ -90,7 +101,7 @@ namespace Xducer_Cal_Sled.Tests
 
         public static Form Find(string typeName)
         {
-            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+            return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible && f.Tag as string != "answered");
         }
 
         public static string MessageText(Form messageBox)
@@ -110,7 +121,7 @@ namespace Xducer_Cal_Sled.Tests
 
         public static void Click(Control parent, string buttonText)
         {
-            All(parent).OfType<Button>().First(b => b.Text == buttonText).PerformClick();
+            All(parent).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
         }
 
         // A step: answers the next message box with the button named, after checking its text
@@ -125,6 +136,7 @@ namespace Xducer_Cal_Sled.Tests
                 Assert.True(text.Contains(containing), "message box: " + text);
                 if (seen != null)
                     seen.Add(text);
+                box.Tag = "answered";
                 Click(box, button);
                 return true;
             };
@@ -140,6 +152,7 @@ namespace Xducer_Cal_Sled.Tests
                     return false;
                 if (before != null)
                     before();
+                dialog.Tag = "answered";
                 if (value == null)
                 {
                     Click(dialog, "Cancel");
@@ -181,6 +194,7 @@ namespace Xducer_Cal_Sled.Tests
 
         public static void RunCal(Device device, Action<FormMain> setup, params Func<bool>[] steps)
         {
+            Properties.Settings.Default.NumFormat = false;
             List<Func<bool>> all = new List<Func<bool>>();
             all.Add(() =>
             {
@@ -213,6 +227,8 @@ namespace Xducer_Cal_Sled.Tests
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = 100;
                 bool busy = false;
+                Form lastTop = null;
+                int settled = 0;
                 timer.Tick += (s, e) =>
                 {
                     if (busy)
@@ -237,9 +253,14 @@ namespace Xducer_Cal_Sled.Tests
                     }
                     if (failure != null || step >= steps.Length)
                     {
-                        timer.Stop();
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                            f.Close();
+                        // close the topmost window once it has stood for a few ticks, until none is left
+                        Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
+                        settled = top == lastTop ? settled + 1 : 0;
+                        lastTop = top;
+                        if (top == null)
+                            timer.Stop();
+                        else if (settled == 3)
+                            top.Close();
                     }
                     busy = false;
                 };
