@@ -228,6 +228,7 @@ namespace Xducer_Cal_Sled.Tests
                 timer.Interval = 100;
                 bool busy = false;
                 Form lastTop = null;
+                int pause = 0;
                 int settled = 0;
                 timer.Tick += (s, e) =>
                 {
@@ -241,9 +242,15 @@ namespace Xducer_Cal_Sled.Tests
                             Form box = Find("MessageBoxForm");
                             throw new TimeoutException("stuck at step " + step + (box != null ? ", message box: " + MessageText(box) : ""));
                         }
-                        while (failure == null && step < steps.Length && steps[step]())
+                        // one step a tick, and two ticks between steps, so that a closed window's loop can end first
+                        if (pause > 0)
+                        {
+                            pause--;
+                        }
+                        else if (failure == null && step < steps.Length && steps[step]())
                         {
                             step++;
+                            pause = 2;
                             watch.Restart();
                         }
                     }

@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Xunit;
+
+namespace Xducer_Cal_Sled.Tests
+{
+    // The linearity correction window, opened with its button in the calibration window
+    public class LinearityWindowTests
+    {
+        private static Form Lin()
+        {
+            return Ui.Find("FormLinearize");
+        }
+
+        private static Func<bool> Press(string field)
+        {
+            return () => { Ui.Press(Ui.Get<Button>(Lin(), field)); return true; };
+        }
+
+        private static DataGridView Grid()
+        {
+            return Ui.Get<DataGridView>(Lin(), "dgvGrid");
+        }
+
+        // Types a value into a grid cell as the user ends an edit; posted, as it may open a message box
+        private static void TypeCell(int row, int column, string value)
+        {
+            DataGridView grid = Grid();
+            grid.BeginInvoke((Action)(() =>
+            {
+                grid.Rows[row].Cells[column].Value = value;
+                typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+            }));
+        }
+
+        private static string Lines(Func<int, string> line, int count)
+        {
+            return string.Join("\r\n", Enumerable.Range(0, count).Select(line));
+        }
+
+        private static Func<bool> Open()
+        {
+            return Ui.Do(() => Ui.Press(Ui.Get<Button>(Ui.Cal(), "btnLinear0")));
+        }
+
+        [Fact]
+        public void PastedAsFoundValuesAreGraphedAndLoadedIntoTheTransducer()
+        {
+            using (Device device = new Device("old"))
+            {
+                string coefficient = null;
+                int[] graph = null;
+                bool logBack = false;
+                Ui.RunCal(device,
+                    Open(),
+                    Ui.Until(() => Lin() != null),
+                    Ui.Do(() => Clipboard.SetText(Lines(i => (i * 10) + "\t" + (i * 10 + 0.01), 11))),
+                    Press("btnPaste"),
+                    Ui.Until(() => (Grid().Rows[10].Cells[2].Value ?? "").ToString() == "100.01"),
+                    Press("btnSendData"),
+                    Ui.Answer("OK", "Completed loading linearity correction"),
+                    Ui.Do(() => coefficient = Ui.Get<cTransducer>(Ui.Cal(), "dut").Talk("#*LCC?").Split(',')[21].Trim()),
+                    Press("btnGraph"),
+                    Ui.Until(() => Ui.Find("FormGraph") != null),
+                    Ui.Do(() =>
+                    {
+                        Chart chart = ((FormGraph)Ui.Find("FormGraph")).chart;
+                        graph = new[] { chart.Series.Count, chart.Series[2].Points.Count, (int)chart.ChartAreas[0].AxisX.Maximum };
+                        Ui.Find("FormGraph").Close();
+                    }),
+                    Press("btnExit"),
+                    Ui.Until(() => Lin() == null),
+                    Ui.Do(() => logBack = Ui.Get<cLog>(Ui.Cal(), "log").txtBox == Ui.Get<TextBox>(Ui.Cal(), "txtLog")));
+                Assert.Equal("LCC 21 -0.01", coefficient);
+                Assert.Equal(new[] { 3, 11, 100 }, graph);
+                Assert.True(logBack);
+            }
+        }
+
+        [Fact]
+        public void LiveCalibrationTakesReadingsIntoTheGrid()
+        {
+            using (Device device = new Device("new"))
+            {
+                string[] cells = null;
+                string coefficient = null;
+                Ui.RunCal(device,
+                    Open(),
+                    Ui.Until(() => Lin() != null),
+                    Ui.Do(() => Ui.Get<ComboBox>(Lin(), "comboBoxPts").Text = "3"),
+                    Press("btnUpdateGrid"),
+                    Ui.Answer("Yes", "All entered data will be lost"),
+                    Ui.Until(() => Grid().Rows.Count == 3),
+                    Ui.Do(() => { TypeCell(0, 2, "0.01"); TypeCell(1, 2, "50.01"); }),
+                    Ui.Do(() => { device.Apply(100.01); Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true; }),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == "100.01000"),
+                    Ui.Do(() => Grid().CurrentCell = Grid().Rows[2].Cells[2]),
+                    Ui.Until(() => Ui.Get<Button>(Lin(), "btnTakeRdg").Enabled),
+                    Press("btnTakeRdg"),
+                    Ui.Until(() => (Grid().Rows[2].Cells[2].Value ?? "").ToString() != ""),
+                    Ui.Do(() => cells = Enumerable.Range(0, 3).Select(i => Grid().Rows[i].Cells[2].Value.ToString()).ToArray()),
+                    Press("btnSendData"),
+                    Ui.Answer("OK", "Completed loading linearity correction"),
+                    Ui.Do(() => coefficient = CalibrationTests.Ask("LIN_COEFF? 21")),
+                    Ui.Do(() => Ui.Get<RadioButton>(Lin(), "rbAsFound").Checked = true),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == ""),
+                    Ui.Do(() => Ui.Get<ToolStripMenuItem>(Lin(), "backToolStripMenuItem").PerformClick()),
+                    Ui.Until(() => Lin() == null));
+                Assert.Equal(new[] { 0.01, 50.01, 100.01 }, cells.Select(c => double.Parse(c, System.Globalization.CultureInfo.InvariantCulture)));
+                Assert.Equal(-0.01, double.Parse(coefficient, System.Globalization.CultureInfo.InvariantCulture), 9);
+            }
+        }
+
+        [Fact]
+        public void RefusesInvalidDataAndMissingPoints()
+        {
+            using (Device device = new Device("old"))
+            {
+                Ui.RunCal(device,
+                    Open(),
+                    Ui.Until(() => Lin() != null),
+                    Ui.Do(() => Clipboard.SetText(Lines(i => "a\tb", 3))),
+                    Press("btnPaste"),
+                    Ui.Answer("OK", "Invalid data on the clipboard."),
+                    Ui.Do(() => Clipboard.SetText(Lines(i => (10 + i * 45) + "\t" + (10 + i * 45), 3))),
+                    Press("btnPaste"),
+                    Ui.Answer("OK", "Minimum pressure must be <= 5"),
+                    Press("btnSendData"),
+                    Ui.Answer("OK", "Please set all reference and actual pressures"),
+                    Ui.Do(() => { TypeCell(1, 1, "50"); TypeCell(1, 2, "51"); }),
+                    Ui.Answer("OK", "not differ"),
+                    Press("btnExit"));
+            }
+        }
+    }
+}
