@@ -68,8 +68,7 @@ class Transducer:
     def reading(self):
         r = self.r
         # the transducer reports in its own unit: the applied psi converted, then span and zero applied
-        value = self.applied() * FACTORS.get(r.unit, 1) * r.span + r.zero
-        return value
+        return self.applied() * FACTORS.get(r.unit, 1) * r.span + r.zero
 
     @staticmethod
     def exp(value):
@@ -90,7 +89,6 @@ class Transducer:
         return self.new_set(cmd) if self.new else self.old_set(addr, cmd)
 
     def common_set(self, name, arg):
-        r = self.r
         if name == "CHAN" and self.type == "dual" and arg in ("A", "B"):
             self.active = 0 if arg == "A" else 1
         elif name == "SW" and arg in ("1", "2"):

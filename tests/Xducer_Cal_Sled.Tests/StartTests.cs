@@ -10,12 +10,12 @@ namespace Xducer_Cal_Sled.Tests
         {
             using (Device device = new Device("old"))
             {
-                string serial = null, log = null;
+                string serial = null;
                 Ui.RunCal(device,
                     Ui.Do(() => serial = Ui.Get<TextBox>(Ui.Cal(), "txtSN0").Text),
                     Ui.Press("btnExit"),
                     Ui.Until(() => Ui.Cal() == null),
-                    Ui.Do(() => log = Ui.Get<TextBox>(Ui.Find("FormMain"), "txtLog").Text));
+                    Ui.Do(() => Ui.Press(Ui.Get<Button>(Ui.Find("FormMain"), "btnExit"))));
                 Assert.Equal("1234567", serial);
             }
         }
