@@ -29,11 +29,6 @@ namespace Xducer_Cal_Sled.Tests
             return Ui.Get<Control>(Ui.Cal(), field).Text;
         }
 
-        private static string Set(string dialect, string command)
-        {
-            return dialect == "new" ? ":{" : "CALU";
-        }
-
         [Theory]
         [InlineData("old", "dual", "Channel A", "261201")]
         [InlineData("new", "tds", "Turndown 1", "26,12,01")]
