@@ -5,14 +5,10 @@ namespace Xducer_Cal_Sled
 {
     public class FormGraph : Form
     {
-        cCommon common;
-
         public Chart chart;
 
         public FormGraph(ref cCommon this_common)
         {
-            common = this_common;
-
             InitializeComponent();
         }
 

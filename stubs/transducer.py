@@ -23,6 +23,14 @@ FACTORS = {1: 1, 2: 2.03603, 3: 2.04177, 4: 27.6807, 5: 27.7297, 6: 27.708, 7: 2
            26: 0.07030695, 27: 0.6838528, 28: 16, 29: 144, 30: 0.072, 33: 0.0005, 35: 68.94757,
            36: 0.006894757, 37: 704.336, 38: 70.4336, 39: 0.704336}
 
+# set commands that store one value of the active range: command -> (attribute, conversion)
+OLD_SETTERS = {"ZC": ("zero", float), "SC": ("span", float), "FL": ("filter", int), "VZC": ("ana_zero", float),
+               "VSC": ("ana_span", float), "LMXC": ("lin_segs", int), "DC": ("cal_date", str), "DKD": ("cert_id", str)}
+NEW_SETTERS = {"CAL_ZERO": ("zero", float), "CAL_SPAN": ("span", float), "FILTER": ("filter", int),
+               "ANA_ZERO": ("ana_zero", float), "ANA_SPAN": ("ana_span", float), "CAL_LIN_SEGS": ("lin_segs", int),
+               "UNIT_INDEX": ("unit", int), "STRING2": ("cert_id", str),
+               "CAL_DATE": ("cal_date", lambda arg: "".join(p.strip() for p in arg.split(",")))}
+
 
 class Range:
     def __init__(self, serial, model, pmax):
@@ -134,29 +142,16 @@ class Transducer:
                 pass
             elif name == "CALU":
                 pass
+            elif name in OLD_SETTERS:
+                attribute, conversion = OLD_SETTERS[name]
+                setattr(r, attribute, conversion(arg))
             elif name == "M":
                 self.mode = int(arg)
-            elif name == "ZC":
-                r.zero = float(arg)
-            elif name == "SC":
-                r.span = float(arg)
-            elif name == "FL":
-                r.filter = int(arg)
-            elif name == "VZC":
-                r.ana_zero = float(arg)
-            elif name == "VSC":
-                r.ana_span = float(arg)
             elif name == "LCC":
                 i, v = arg.split()
                 r.coeff[int(i)] = float(v)
-            elif name == "LMXC":
-                r.lin_segs = int(arg)
             elif name == "OC":
                 self.oc = int(arg)
-            elif name == "DC":
-                r.cal_date = arg
-            elif name == "DKD":
-                r.cert_id = arg
             else:
                 return None
         except (ValueError, IndexError):
@@ -198,33 +193,18 @@ class Transducer:
                 return "B %d" % self.switched
             if self.common_set(name, arg):
                 pass
+            elif name in NEW_SETTERS:
+                attribute, conversion = NEW_SETTERS[name]
+                setattr(r, attribute, conversion(arg))
             elif name == "CMD_SET":
                 self.cmd_set = arg
-            elif name == "CAL_ZERO":
-                r.zero = float(arg)
-            elif name == "CAL_SPAN":
-                r.span = float(arg)
             elif name == "CAL_LIN_COEFF":
                 i, v = re.split(r"[ ,]+", arg)
                 r.coeff[int(i)] = float(v)
-            elif name == "CAL_LIN_SEGS":
-                r.lin_segs = int(arg)
             elif name in ("MEN_LINF", "CERR"):
                 pass
-            elif name == "ANA_ZERO":
-                r.ana_zero = float(arg)
-            elif name == "ANA_SPAN":
-                r.ana_span = float(arg)
-            elif name == "FILTER":
-                r.filter = int(arg)
             elif name == "OUTPUT_MASK":
                 self.output_mask = arg
-            elif name == "UNIT_INDEX":
-                r.unit = int(arg)
-            elif name == "CAL_DATE":
-                r.cal_date = "".join(p.strip() for p in arg.split(","))
-            elif name == "STRING2":
-                r.cert_id = arg
             else:
                 return "Unknown Command"
         except (ValueError, IndexError, KeyError):
