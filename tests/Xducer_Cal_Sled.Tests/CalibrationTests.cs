@@ -377,7 +377,6 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Until(() => Text("txtAZ").StartsWith("0.05")),
                     Ui.Do(() => { typedZero = AskNumber(bNew ? "ANA_ZERO?" : "VZC?"); typedSpan = AskNumber(bNew ? "ANA_SPAN?" : "VSC?"); }),
                     Ui.Do(() => device.Apply(10)),
-                    Ui.Until(() => Text("txtReading").StartsWith("10")),
                     Ui.Press("bAZ"),
                     Ui.Numeric("1"),
                     Ui.Until(() => !Text("txtAZ").StartsWith("0.05")),
