@@ -24,5 +24,5 @@ test: $(STUBLIB)
 start: build
 	python3 stubs/transducer.py --link $(LINK) --dialect $(DIALECT) --type $(TYPE) --model $(MODEL) --oc $(OC) --pressure-file $(PRESSURE) & \
 	pid=$$!; sleep 1; \
-	LD_PRELOAD=$(CURDIR)/$(STUBLIB) MONO_IOMAP=all mono $(EXE); \
+	LD_PRELOAD=$(CURDIR)/$(STUBLIB) MONO_IOMAP=all FONTCONFIG_FILE=$(CURDIR)/stubs/fonts.conf mono $(EXE); \
 	kill $$pid
