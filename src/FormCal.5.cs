@@ -239,7 +239,9 @@ namespace Xducer_Cal_Sled
                     {
                         DialogResult result = DialogResult.Yes;
 
-                        newValTmp = common.ConvertUnits(newValTmp, dut.GetActiveUnitCode(), dut.GetNativeUnitCode());
+                        // the older set keeps the zero box in the transducer's unit
+                        if (dut.NewXdu)
+                            newValTmp = common.ConvertUnits(newValTmp, dut.GetActiveUnitCode(), dut.GetNativeUnitCode());
 
                         if (Math.Abs(newValTmp / dut.GetPSpan(true) * 100.0) > 20.0)
                         {
@@ -626,7 +628,9 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                if (dut.GetTare() == 0)
+                // the newer transducers but the CPT6030 hold the tare themselves
+                bool bXduTare = dut.NewXdu && dut.GetModel() != "CPT6030";
+                if (bXduTare ? dut.Talk(dut.CmdHeader + "TARE?", true, false) == "0" : dut.GetTare() == 0)
                 {
                     SetTimer(false);
 
@@ -644,19 +648,40 @@ namespace Xducer_Cal_Sled
                     double dTare;
                     if (double.TryParse(dummy, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dTare))
                     {
-                        dut.SetTare(dTare);
-                        btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reset_Tare, 1.0);
-                        btnTare.BackColor = System.Drawing.Color.LimeGreen;
+                        if (bXduTare)
+                        {
+                            cmd = dut.CmdHeader + "TARE " + dTare.ToString("G8");
+                            dut.Talk(cmd, true, false);
+                        }
+                        else
+                        {
+                            dut.SetTare(dTare);
+                            btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reset_Tare, 1.0);
+                            btnTare.BackColor = System.Drawing.Color.LimeGreen;
+                        }
                     }
 
                     Application.DoEvents();
                     SetTimer(true);
+                }
+                else if (bXduTare)
+                {
+                    cmd = dut.CmdHeader + "TARE 0";
+                    dut.Talk(cmd, true, false);
                 }
                 else
                 {
                     dut.SetTare(0);
                     btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Tare, 1.0);
                     btnTare.BackColor = System.Drawing.SystemColors.ControlLight;
+                }
+                if (bXduTare)
+                {
+                    // the button shows the transducer's tare, as refreshScreen does
+                    cmd = dut.CmdHeader + "TARE?";
+                    bool bTared = dut.Talk(cmd, true, false) != "0";
+                    btnTare.Text = common.language.FindPhrase(bTared ? cLanguage.Phrases.Phrases_Reset_Tare : cLanguage.Phrases.Phrases_Tare, 1.0);
+                    btnTare.BackColor = bTared ? System.Drawing.Color.LimeGreen : System.Drawing.SystemColors.ControlLight;
                 }
             }
             catch
@@ -732,11 +757,10 @@ namespace Xducer_Cal_Sled
                     }
                     else
                     {
-                        // the reading is converted from the transducer's unit on display
+                        // the reading and the range are converted from the transducer's unit on display; the zero box stays in it
                         dut.SetActiveUnitCode(iUnitCode);
                         txtMin.Text = common.language.ConvertRadixChar(dut.GetPMin(false).ToString());
                         txtMax.Text = common.language.ConvertRadixChar(dut.GetPMax(false).ToString());
-                        txtCZ.Text = common.language.ConvertRadixChar(dut.GetZero(false).ToString());
                     }
                 }
             }

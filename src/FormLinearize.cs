@@ -340,7 +340,7 @@ namespace Xducer_Cal_Sled
             if (iData.GetDataPresent(DataFormats.Text))
             {
                 // Read the data and split it per line
-                astrCBData = iData.GetData(DataFormats.Text).ToString().Split(new string[] { "\r\n" }, StringSplitOptions.None);
+                astrCBData = iData.GetData(DataFormats.Text).ToString().Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
                 List<string> lCBData = new List<string>();
 
                 // Check to see if the actual pressure reading exists in the clipboard
@@ -1366,6 +1366,9 @@ namespace Xducer_Cal_Sled
         
         private void dgvGrid_CellStateChanged(object sender, DataGridViewCellStateChangedEventArgs e)
         {
+            //Only the cell becoming selected is the one to fill; a cell being deselected may come after it
+            if (!e.Cell.Selected)
+                return;
             this.iRowIndex = e.Cell.RowIndex;
             this.iColIndex = e.Cell.ColumnIndex;
             int iCols = 2;

@@ -28,7 +28,7 @@ OLD_SETTERS = {"ZC": ("zero", float), "SC": ("span", float), "FL": ("filter", in
                "VSC": ("ana_span", float), "LMXC": ("lin_segs", int), "DC": ("cal_date", str), "DKD": ("cert_id", str)}
 NEW_SETTERS = {"CAL_ZERO": ("zero", float), "CAL_SPAN": ("span", float), "FILTER": ("filter", int),
                "ANA_ZERO": ("ana_zero", float), "ANA_SPAN": ("ana_span", float), "CAL_LIN_SEGS": ("lin_segs", int),
-               "UNIT_INDEX": ("unit", int), "STRING2": ("cert_id", str),
+               "UNIT_INDEX": ("unit", int), "STRING2": ("cert_id", str), "TARE": ("tare", float),
                "CAL_DATE": ("cal_date", lambda arg: "".join(p.strip() for p in arg.split(",")))}
 
 
@@ -44,6 +44,7 @@ class Range:
         self.coeff = list(self.factory)
         self.lin_segs = 9
         self.ana_min, self.ana_max, self.ana_zero, self.ana_span = 4.0, 20.0, 0.0, 1.0
+        self.tare = 0.0
 
 
 class Transducer:
@@ -165,7 +166,7 @@ class Transducer:
             return "Unknown Command"
         name, arg = m.group(1).upper(), m.group(2).strip()
         numeric = {
-            "PRESS?": lambda: self.reading(), "RANGE_MIN?": lambda: r.pmin * FACTORS[r.unit],
+            "PRESS?": lambda: self.reading() - r.tare, "RANGE_MIN?": lambda: r.pmin * FACTORS[r.unit],
             "RANGE_MAX?": lambda: r.pmax * FACTORS[r.unit], "ZERO?": lambda: r.zero,
             "SPAN?": lambda: r.span, "ANA_MIN?": lambda: r.ana_min, "ANA_MAX?": lambda: r.ana_max,
             "ANA_ZERO?": lambda: r.ana_zero, "ANA_SPAN?": lambda: r.ana_span,
@@ -176,7 +177,7 @@ class Transducer:
             "CAL_DATE?": lambda: "%s,%s,%s" % (r.cal_date[0:2], r.cal_date[2:4], r.cal_date[4:6]),
             "TYPE?": lambda: r.ptype, "UNIT_INDEX?": lambda: str(r.unit), "FILTER?": lambda: str(r.filter),
             "LIN_SEGS?": lambda: str(r.lin_segs), "STRING1?": lambda: r.accuracy,
-            "STRING2?": lambda: r.cert_id, "TARE?": lambda: "0", "OUTPUT_MASK?": lambda: self.output_mask,
+            "STRING2?": lambda: r.cert_id, "TARE?": lambda: "%.7g" % r.tare, "OUTPUT_MASK?": lambda: self.output_mask,
             "CMD_SET?": lambda: self.cmd_set,
         }
         try:

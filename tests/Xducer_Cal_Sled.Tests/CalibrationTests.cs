@@ -275,12 +275,39 @@ namespace Xducer_Cal_Sled.Tests
             }
         }
 
-        [Theory]
-        [InlineData("old")]
-        [InlineData("new")]
-        public void TareZeroesTheReadingAndResets(string dialect)
+        // The older set keeps the zero box in the transducer's unit: a 2-pt Cal in another unit writes the right zero
+        [Fact]
+        public void OlderSetTwoPointCalibrationAfterAUnitChange()
         {
-            using (Device device = new Device(dialect))
+            using (Device device = new Device("old"))
+            {
+                string[] zeros = new string[3];
+                Ui.RunCal(device,
+                    Ui.Do(() => Ui.Enter(Ui.Get<TextBox>(Ui.Cal(), "txtCZ0"), "1")),
+                    Ui.Until(() => Ask("ZC?") == "1"),
+                    Ui.Do(() => Ui.Get<ComboBox>(Ui.Cal(), "comboUnits0").Text = "22: kPa"),
+                    Ui.Until(() => Text("txtReading").StartsWith("6.89")),
+                    Ui.Do(() => zeros[0] = Text("txtCZ0")),
+                    Ui.Press("btn2pt0"),
+                    Ui.Numeric("0"),
+                    Ui.Numeric("689.4757", () => device.Apply(100)),
+                    Ui.Answer("Yes", "90"),
+                    Ui.Until(() => Text("txtCZ0") != "1"),
+                    Ui.Do(() => { device.Apply(0); zeros[1] = Ask("ZC?"); }),
+                    Ui.Until(() => Text("txtReading").StartsWith("0.0")),
+                    Ui.Do(() => Ui.Enter(Ui.Get<TextBox>(Ui.Cal(), "txtCZ0"), "0.5")),
+                    Ui.Until(() => (zeros[2] = Ask("ZC?")) != zeros[1]));
+                Assert.Equal("1", zeros[0]);
+                Assert.Equal(0, double.Parse(zeros[1], CultureInfo.InvariantCulture), 5);
+                Assert.Equal("0.5", zeros[2]);
+            }
+        }
+
+        // The older set: the program keeps the tare
+        [Fact]
+        public void TareZeroesTheReadingAndResets()
+        {
+            using (Device device = new Device("old"))
             {
                 device.Apply(10);
                 string[] seen = new string[3];
@@ -293,6 +320,37 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Until(() => Text("txtReading").StartsWith("10")),
                     Ui.Do(() => seen[2] = Text("btnTare")));
                 Assert.Equal(new[] { "Reset Tare", "LimeGreen", "Tare" }, seen);
+            }
+        }
+
+        // The newer set: the transducer holds the tare of each channel, shown in exponential format too
+        [Fact]
+        public void TheNewerTransducerHoldsTheTare()
+        {
+            using (Device device = new Device("new", "dual"))
+            {
+                device.Apply(10);
+                Func<double, bool> reads = value =>
+                {
+                    double reading;
+                    return double.TryParse(Text("txtReading"), NumberStyles.Float, CultureInfo.InvariantCulture, out reading) && reading == value;
+                };
+                Func<int, Func<bool>> tab = index => Ui.Do(() => Ui.Get<TabControl>(Ui.Cal(), "tabControl1").SelectedIndex = index);
+                string[] tares = new string[2];
+                Ui.RunCal(device,
+                    Ui.Do(() => Ui.Get<ToolStripMenuItem>(Ui.Cal(), "scientificToolStripMenuItem").PerformClick()),
+                    Ui.Until(() => Text("txtReading").Contains("E") && reads(10)),
+                    Ui.Press("btnTare"),
+                    Ui.Until(() => Text("btnTare") == "Reset Tare" && reads(0)),
+                    Ui.Do(() => tares[0] = Ask("TARE?")),
+                    tab(1),
+                    Ui.Until(() => Text("btnTare") == "Tare" && reads(10)),
+                    tab(0),
+                    Ui.Until(() => Text("btnTare") == "Reset Tare" && reads(0)),
+                    Ui.Press("btnTare"),
+                    Ui.Until(() => Text("btnTare") == "Tare" && reads(10)),
+                    Ui.Do(() => tares[1] = Ask("TARE?")));
+                Assert.Equal(new[] { "10", "0" }, tares);
             }
         }
 

@@ -37,9 +37,19 @@ namespace Xducer_Cal_Sled.Tests
             }));
         }
 
+        // Clicks a grid cell with the mouse
+        private static void ClickCell(int row, int column)
+        {
+            System.Drawing.Rectangle cell = Grid().GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid(), new object[] { click });
+        }
+
+        // A table as this desktop's clipboard carries it, with LF line ends
         private static string Lines(Func<int, string> line, int count)
         {
-            return string.Join("\r\n", Enumerable.Range(0, count).Select(line));
+            return string.Join("\n", Enumerable.Range(0, count).Select(line));
         }
 
         private static Func<bool> Open()
@@ -95,13 +105,15 @@ namespace Xducer_Cal_Sled.Tests
                     Press("btnUpdateGrid"),
                     Ui.Answer("Yes", "All entered data will be lost"),
                     Ui.Until(() => Grid().Rows.Count == 3),
-                    Ui.Do(() => { TypeCell(0, 2, "0.01"); TypeCell(1, 2, "50.01"); }),
-                    Ui.Do(() => { device.Apply(100.01); Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true; }),
-                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == "100.01000"),
+                    Ui.Do(() => { TypeCell(0, 2, "0.01"); TypeCell(2, 2, "100.01"); }),
+                    Ui.Do(() => { device.Apply(50.01); Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true; }),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == "50.01000"),
+                    // the target is clicked coming from the cell below it
                     Ui.Do(() => Grid().CurrentCell = Grid().Rows[2].Cells[2]),
+                    Ui.Do(() => ClickCell(1, 2)),
                     Ui.Until(() => Ui.Get<Button>(Lin(), "btnTakeRdg").Enabled),
                     Press("btnTakeRdg"),
-                    Ui.Until(() => (Grid().Rows[2].Cells[2].Value ?? "").ToString() != ""),
+                    Ui.Until(() => (Grid().Rows[1].Cells[2].Value ?? "").ToString() != ""),
                     Ui.Do(() => cells = Enumerable.Range(0, 3).Select(i => Grid().Rows[i].Cells[2].Value.ToString()).ToArray()),
                     Press("btnSendData"),
                     Ui.Answer("OK", "Completed loading linearity correction"),
