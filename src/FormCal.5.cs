@@ -656,8 +656,6 @@ namespace Xducer_Cal_Sled
                         else
                         {
                             dut.SetTare(dTare);
-                            btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reset_Tare, 1.0);
-                            btnTare.BackColor = System.Drawing.Color.LimeGreen;
                         }
                     }
 
@@ -672,17 +670,12 @@ namespace Xducer_Cal_Sled
                 else
                 {
                     dut.SetTare(0);
-                    btnTare.Text = common.language.FindPhrase(cLanguage.Phrases.Phrases_Tare, 1.0);
-                    btnTare.BackColor = System.Drawing.SystemColors.ControlLight;
                 }
-                if (bXduTare)
-                {
-                    // the button shows the transducer's tare, as refreshScreen does
-                    cmd = dut.CmdHeader + "TARE?";
-                    bool bTared = dut.Talk(cmd, true, false) != "0";
-                    btnTare.Text = common.language.FindPhrase(bTared ? cLanguage.Phrases.Phrases_Reset_Tare : cLanguage.Phrases.Phrases_Tare, 1.0);
-                    btnTare.BackColor = bTared ? System.Drawing.Color.LimeGreen : System.Drawing.SystemColors.ControlLight;
-                }
+
+                // the button shows the tare now held: the transducer's, as refreshScreen does, or the program's
+                bool bTared = bXduTare ? dut.Talk(dut.CmdHeader + "TARE?", true, false) != "0" : dut.GetTare() != 0;
+                btnTare.Text = common.language.FindPhrase(bTared ? cLanguage.Phrases.Phrases_Reset_Tare : cLanguage.Phrases.Phrases_Tare, 1.0);
+                btnTare.BackColor = bTared ? System.Drawing.Color.LimeGreen : System.Drawing.SystemColors.ControlLight;
             }
             catch
             {
