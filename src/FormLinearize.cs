@@ -337,7 +337,7 @@ namespace Xducer_Cal_Sled
 
             this.Cursor = Cursors.WaitCursor;
 
-            if (iData.GetDataPresent(DataFormats.Text))
+            if (iData != null && iData.GetDataPresent(DataFormats.Text))
             {
                 // Read the data and split it per line
                 astrCBData = iData.GetData(DataFormats.Text).ToString().Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
