@@ -150,13 +150,13 @@ namespace Xducer_Cal_Sled
 							dummy = dut.Talk(cmd, true, false).Trim();
 							dut.SetAddress(dummy.Trim());
 						}
-						else if (dummy.Trim().Split(',')[0].Trim().Split(' ')[0].Trim().Length > 1)
+						else if (cmp.Trim().Split(',')[0].Trim().Split(' ')[0].Trim().Length > 1)
 						{
 							dut.SetAddress("*");
 						}
 						else
 						{
-							dut.SetAddress(dummy.Trim().Split(',')[0].Trim().Split(' ')[0].Trim());
+							dut.SetAddress(cmp.Trim().Split(',')[0].Trim().Split(' ')[0].Trim());
 						}
 						txtSN.Text = dut.GetSerialNumber();
 						txtMD.Text = dut.GetModel();

@@ -93,8 +93,9 @@ namespace Xducer_Cal_Sled
          }
          else
          {
-            // stop thread
+            // stop thread, and wait until its pass is over, so that it no longer talks to the transducer
             timerThreadActive = false;
+            while (timer_thread_instance != null && timer_thread_instance.IsAlive) Application.DoEvents();
             bDisplayUnitCodeConversionError = true;	// 2019-01-07... initially validation on unit conversion error messages is false
             this.Cursor = Cursors.WaitCursor;
             txtReading.BackColor = Color.LightGray;
@@ -128,6 +129,7 @@ namespace Xducer_Cal_Sled
          {
             while (timerThreadActive)
             {
+               bModeOkay = true;
                if (!dut.NewXdu && dut.iMode != 3)
                {
                   cmd = "#" + dut.GetAddress() + "M 3";
@@ -178,6 +180,8 @@ namespace Xducer_Cal_Sled
                               temp1 = GageP_orig.ToString("F" + dut.resolution);
                            }
                         }
+                        else
+                           temp1 = "";
                         this.Invoke(new SetControlText(ThreadSafeSetText), new object[] { txtReading, common.language.ConvertRadixChar(temp1.Trim(), false) });
                      }
                      this.Invoke(new SetControlTextColor(ThreadSafeSetTextColor), new object[] { txtReading, Color.White });
@@ -392,7 +396,7 @@ namespace Xducer_Cal_Sled
                         {
                            if (double.TryParse(dummy.Trim(), out dPress))
                            {
-                              arrReadings[i] = dPress;
+                              arrReadings[iNofAvg] = dPress;
                               dAvg = dAvg + dPress;
                               iNofAvg++;
                            }
@@ -420,7 +424,7 @@ namespace Xducer_Cal_Sled
                      dAvg = dAvg / iNofAvg;
                      if (dut.NewXdu)  // Check for when reading is unstable.
                      {
-                        dStDevP = StdDev(arrReadings, false);
+                        dStDevP = StdDev(arrReadings.Take(iNofAvg), false);
                         dStDevP = dStDevP * 100 / (double.Parse(txtMax.Text) - double.Parse(txtMin.Text));   // Adjust to percent of range 2019-01-14
                         cmd = dut.CmdHeader + ":{";
                         dut.Talk(cmd);
@@ -588,7 +592,7 @@ namespace Xducer_Cal_Sled
                            double P = 0;
                            if (double.TryParse(dummy.Trim(), out P))
                            {
-                              arrReadings[i] = P;
+                              arrReadings[iNofAvg] = P;
                               dAvg = dAvg + P;
                               iNofAvg++;
                            }
@@ -618,7 +622,7 @@ namespace Xducer_Cal_Sled
                      dAvg = dAvg / iNofAvg;
                      if (dut.NewXdu)  // Check for when reading is unstable.
                      {
-                        dStDevP = StdDev(arrReadings, false);
+                        dStDevP = StdDev(arrReadings.Take(iNofAvg), false);
                         dStDevP = dStDevP * 100 / (double.Parse(txtMax.Text) - double.Parse(txtMin.Text));   // Adjust to percent of range 2019-01-14
                         cmd = dut.CmdHeader + ":{";
                         dut.Talk(cmd);

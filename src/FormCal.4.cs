@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Xducer_Cal_Sled
@@ -36,6 +37,7 @@ namespace Xducer_Cal_Sled
                 dia_EnterNumericValue d1 = new dia_EnterNumericValue(log, common.language .FindPhrase(cLanguage.Phrases.Phrases_Apply__).Split('X')[0].Trim() + " " + 
                     common.language.ConvertRadixChar(gMin.Text.Trim(), false) + " " + common.language.FindPhrase(cLanguage.Phrases.Phrases_Apply__).Split('X')[1].Trim() + " " + common.GetUnitLabel(dut.GetActiveUnitCode()) + " :");
                 d1.ShowDialog();
+                d1.Dispose();
 
                 if ((log.BufferString.Trim() != "") && (log.BufferString.Trim() != "-9999999999.99"))
                 {
@@ -53,7 +55,7 @@ namespace Xducer_Cal_Sled
                                 dummy = dut.Talk(cmd).Trim();
                                 if ((dummy.Length >= 1) && double.TryParse(dummy.Trim(), out tmp2))
                                 {
-                                    pressures[N] = tmp2;
+                                    pressures[n] = tmp2;
                                     Pt_zero = Pt_zero + tmp2;
                                     n++;
                                 }
@@ -77,12 +79,12 @@ namespace Xducer_Cal_Sled
                             Pt_zero = Pt_zero / n;
                             if (dut.NewXdu)
                             {
-                                pct_dev = StdDev(pressures, false);
+                                pct_dev = StdDev(pressures.Take(n), false);
                                 pct_dev = pct_dev * 100 / (double.Parse(gMax.Text) - double.Parse(gMin.Text));
                             }
-                            if (Pt_zero <= 0.2 * (dut.GetPMax(false) - dut.GetPMin(false)))
+                            if ((Pt_zero <= 0.2 * (dut.GetPMax(false) - dut.GetPMin(false))) && !(dut.NewXdu && (pct_dev > 0.01)))
                                 ans = System.Windows.Forms.DialogResult.Yes;
-                            else if (dut.NewXdu && (pct_dev > 0.01))
+                            else if (Pt_zero <= 0.2 * (dut.GetPMax(false) - dut.GetPMin(false)))
                                 ans = MessageBox.Show("The standard deviation of the transducer readings is larger than 0.01%. Continue?", "Large Standard Deviation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                             else
                             {
@@ -97,6 +99,7 @@ namespace Xducer_Cal_Sled
                                     common.language.ConvertRadixChar(gMax.Text.Trim(), false) + " " + common.language.FindPhrase(cLanguage.Phrases.Phrases_Apply__).Split('X')[1].Trim() + " " + common.GetUnitLabel(dut.GetActiveUnitCode()) + " :");
                                 SetTimer(true);
                                 d2.ShowDialog();
+                                d2.Dispose();
                                 if ((log.BufferString.Trim() != "") && (log.BufferString.Trim() != "-9999999999.99"))
                                 {
                                     SetTimer(false);
@@ -112,7 +115,7 @@ namespace Xducer_Cal_Sled
                                                 dummy = dut.Talk(cmd).Trim();
                                                 if ((dummy.Length >= 1) && double.TryParse(dummy.Trim(), out tmp2))
                                                 {
-                                                    pressures[N] = tmp2;
+                                                    pressures[n] = tmp2;
                                                     Pt_span = Pt_span + tmp2;
                                                     n++;
                                                 }
@@ -136,13 +139,13 @@ namespace Xducer_Cal_Sled
                                             Pt_span = Pt_span / n;
                                             if (dut.NewXdu)
                                             {
-                                                pct_dev = StdDev(pressures, false);
+                                                pct_dev = StdDev(pressures.Take(n), false);
                                                 pct_dev = pct_dev * 100 / (double.Parse(gMax.Text) - double.Parse(gMin.Text));
                                             }
 
-                                            if (Pt_span >= (0.9 * Math.Abs(dut.GetPMax(false) - dut.GetPMin(false))))
+                                            if ((Pt_span >= (0.9 * Math.Abs(dut.GetPMax(false) - dut.GetPMin(false)))) && !(dut.NewXdu && (pct_dev > 0.01)))
                                                 ans = System.Windows.Forms.DialogResult.Yes;
-                                            else if (dut.NewXdu && (pct_dev > 0.01))
+                                            else if (Pt_span >= (0.9 * Math.Abs(dut.GetPMax(false) - dut.GetPMin(false))))
                                                 ans = MessageBox.Show("The standard deviation of the transducer readings is larger than 0.01%. Continue?", "Large Standard Deviation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                             else
                                             {
@@ -178,7 +181,7 @@ namespace Xducer_Cal_Sled
                                                         tmp2 = 0.0;
                                                         if (double.TryParse(common.language.ConvertRadixChar(dummy.Trim(), true), out tmp2))
                                                         {
-                                                            dut.SetZero(Pa_zero, true);
+                                                            dut.SetZero(tmp2, true);
                                                             if (scientificToolStripMenuItem.Checked)
                                                                 gZC.Text = dummy.Trim();
                                                             else
@@ -226,7 +229,7 @@ namespace Xducer_Cal_Sled
                                                         tmp2 = 0.0;
                                                         if (double.TryParse(common.language.ConvertRadixChar(dummy.Split(' ')[dummy.Split(' ').Length - 1].Trim(), true), out tmp2))
                                                         {
-                                                            dut.SetZero(Pa_zero, true);
+                                                            dut.SetZero(tmp2, true);
                                                             tmp2 = common.ConvertUnits(tmp2, dut.GetNativeUnitCode(), dut.GetActiveUnitCode());
                                                             gZC.Text = common.language.ConvertRadixChar(dummy.Split(' ')[dummy.Split(' ').Length - 1].Trim());
                                                         }
@@ -285,6 +288,9 @@ namespace Xducer_Cal_Sled
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }
+                        else
+                            MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Not_getting_valid_offsets__), common.language.FindPhrase(cLanguage.Phrases.Phrases_Invalid_pressure_readings),
+                                MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                     else
                     {
@@ -605,6 +611,7 @@ namespace Xducer_Cal_Sled
             d = new FormLinearize(ref log, ref common, ref tsi, ref dut);
             d.StartPosition = FormStartPosition.CenterParent;
             d.ShowDialog();
+            d.Dispose();
             log.txtBox = this.txtLog;
             try
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Xducer_Cal_Sled
@@ -837,6 +838,7 @@ namespace Xducer_Cal_Sled
             }
             catch
             {
+                dut.EndTalk();
                 Cursor.Current = Cursors.Default;
             }
 
@@ -1168,7 +1170,8 @@ namespace Xducer_Cal_Sled
 
         private void txtRValue_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if(txtRValue.Text.Length < 3)
+            // the key is not in the text yet: two characters and a typed key make three
+            if(txtRValue.Text.Length < 2)
             {
                 txtRValue.BackColor = System.Drawing.Color.Tomato;
                 bAZ.Enabled = false;
@@ -1180,7 +1183,7 @@ namespace Xducer_Cal_Sled
             string checkString = "";
             if(Char.IsControl(e.KeyChar))
             {
-                checkString = txtRValue.Text.Substring(0, txtRValue.Text.Length - 1);
+                checkString = txtRValue.Text.Substring(0, txtRValue.Text.Length - (e.KeyChar == '\b' ? 1 : 0));
             }
             else
             {
@@ -1254,7 +1257,7 @@ namespace Xducer_Cal_Sled
                             dummy = dut.Talk(cmd);
                             if (dummy.Length >= 1 && double.TryParse(dummy.Trim(), out myPV))
                             {
-                                values[valueCounter] = myPV;
+                                values[valuesCount] = myPV;
                                 total += myPV;
                                 valuesCount++;
                             }
@@ -1262,14 +1265,14 @@ namespace Xducer_Cal_Sled
                         if (valuesCount > 0)
                         {
                             average = total / valuesCount;
-                            myStdDev = StdDev(values, false);
+                            myStdDev = StdDev(values.Take(valuesCount), false);
                             myStdDev *= 100.0 / (Double.Parse(txtMax.Text) - Double.Parse(txtMin.Text));
                             cmd = dut.CmdHeader + ":{";
                             dut.Talk(cmd);
 
                             // Find Zero mA
-                            double slope = (16.0 / (Double.Parse(txtMax0.Text) - Double.Parse(txtMin0.Text)));
-                            double yint = 4.0 - slope * Double.Parse(txtMin0.Text);
+                            double slope = (16.0 / (Double.Parse(txtMax.Text) - Double.Parse(txtMin.Text)));
+                            double yint = 4.0 - slope * Double.Parse(txtMin.Text);
                             double myZero = slope * average + yint - correctionmA + Double.Parse(txtAZ.Text);
                             DialogResult result = DialogResult.Yes;
                             if ((myZero / (dut.GetPMax(false) - dut.GetPMin(false)) * 100.0) < -20.0 ||
@@ -1344,7 +1347,9 @@ namespace Xducer_Cal_Sled
             }
             catch
             {
-
+                this.Cursor = Cursors.Default;
+                MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1.0) + ": Analog Zero", "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                log.Error = true;
             }
             Application.DoEvents();
             

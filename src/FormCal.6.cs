@@ -8,6 +8,7 @@
  * falls into one catch that reports a generic error and sets log.Error.
  */
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Xducer_Cal_Sled
@@ -130,7 +131,7 @@ namespace Xducer_Cal_Sled
                            // trimmed reply to be one number.
                            if (dummy.Length >= 1 && Double.TryParse(dummy.Trim(), out dblVal))
                            {
-                              avgArray[i] = Convert.ToDouble(dblVal);
+                              avgArray[cnt] = Convert.ToDouble(dblVal);
                               P1_TrueP += dblVal;
                               cnt++;
                            }
@@ -159,21 +160,21 @@ namespace Xducer_Cal_Sled
 
                         if (dut.NewXdu)
                         {
-                           stdDev = StdDev(avgArray, false);
+                           stdDev = StdDev(avgArray.Take(cnt), false);
                            // Turns the standard deviation into a percent of the span. For example,
                            // 0.0005 over a 0-to-10 span gives 0.005%, which is under the 0.01%
                            // limit.
                            stdDev = (stdDev * 100) / (double.Parse(maxTextBox.Text) - double.Parse(minTextBox.Text));
                         }
                         // A low mean at or below 20% of PMax minus PMin is accepted without a
-                        // prompt. Only a mean above that leads to the spread question (newer
-                        // devices with spread over 0.01%) or the range warning, where Yes goes on
-                        // anyway.
-                        if (P1_TrueP <= (0.2 * (dut.GetPMax(false) - dut.GetPMin(false))))
+                        // prompt unless its spread is over 0.01% (newer devices), which leads to
+                        // the spread question. A mean above that leads to the range warning,
+                        // where Yes goes on anyway.
+                        if ((P1_TrueP <= (0.2 * (dut.GetPMax(false) - dut.GetPMin(false)))) && !(dut.NewXdu && stdDev > 0.01))
                         {
                            result = DialogResult.Yes;
                         }
-                        else if (dut.NewXdu && stdDev > 0.01)
+                        else if (P1_TrueP <= (0.2 * (dut.GetPMax(false) - dut.GetPMin(false))))
                         {
                            result = MessageBox.Show("The standard deviation of the transducer readings is larger than 0.01%. Continue?", "Large Standard Deviation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         }
@@ -213,7 +214,7 @@ namespace Xducer_Cal_Sled
                                        dummy = dut.Talk(cmd, true, false, -1).Trim();
                                        if (dummy.Length >= 1 && Double.TryParse(dummy.Trim(), out dblVal))
                                        {
-                                          avgArray[i] = Convert.ToDouble(dblVal);
+                                          avgArray[cnt] = Convert.ToDouble(dblVal);
                                           P2_TrueP += dblVal;
                                           cnt++;
                                        }
@@ -240,17 +241,17 @@ namespace Xducer_Cal_Sled
 
                                     if (dut.NewXdu)
                                     {
-                                       stdDev = StdDev(avgArray, false);
+                                       stdDev = StdDev(avgArray.Take(cnt), false);
                                        stdDev = (stdDev * 100) / (double.Parse(maxTextBox.Text) - double.Parse(minTextBox.Text));
                                     }
                                     // A high mean at or above 90% of the range's absolute size is
-                                    // accepted outright. Otherwise the same spread or range prompt
-                                    // as the low point is shown.
-                                    if (P2_TrueP >= Math.Abs((0.9 * (dut.GetPMax(false) - dut.GetPMin(false)))))
+                                    // accepted unless its spread is too large. The same spread or
+                                    // range prompt as the low point is shown.
+                                    if ((P2_TrueP >= Math.Abs((0.9 * (dut.GetPMax(false) - dut.GetPMin(false))))) && !(dut.NewXdu && stdDev > 0.01))
                                     {
                                        result = DialogResult.Yes;
                                     }
-                                    else if (dut.NewXdu && stdDev > 0.01)
+                                    else if (P2_TrueP >= Math.Abs((0.9 * (dut.GetPMax(false) - dut.GetPMin(false)))))
                                     {
                                        result = MessageBox.Show("The standard deviation of the transducer readings is larger than 0.01%. Continue?", "Large Standard Deviation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                     }
@@ -270,13 +271,13 @@ namespace Xducer_Cal_Sled
                                        double zeroOffset = double.Parse(txtAZ.Text);
                                        slope = double.Parse(txtAS.Text);
 
-                                       // Always uses txtMin0/txtMax0, whichever range is active.
+                                       // Uses the min/max text boxes of the active range.
                                        // For example, min 1 and max 5 give a gain of 16 / 4 = 4.
-                                       ADCgain = 16 / (double.Parse(txtMax0.Text) - double.Parse(txtMin0.Text));
+                                       ADCgain = 16 / (double.Parse(maxTextBox.Text) - double.Parse(minTextBox.Text));
                                        // Shifts the mapping so min lands on 4. With min 1 and gain
                                        // 4, revision is 4 - 4 = 0, so a reading of 1 maps to 4 and
                                        // 5 maps to 20.
-                                       revision = 4 - (ADCgain * double.Parse(txtMin0.Text));
+                                       revision = 4 - (ADCgain * double.Parse(minTextBox.Text));
 
                                        // Divides the entered high value by txtRValue and
                                        // multiplies by 1000. For example, 5 / 250 * 1000 = 20.

@@ -445,6 +445,7 @@ namespace Xducer_Cal_Sled
             {
 
                 this.Cursor = Cursors.Default;
+                this.UseWaitCursor = false;
                 MessageBox.Show(ex.Message.Trim(), 
                                     common.language.FindPhrase(cLanguage.Phrases.Phrases_Error, 1d) + " in FormCal_Load",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -37,7 +37,7 @@ namespace Xducer_Cal_Sled.Tests
             using (Device device = new Device(dialect, type))
             {
                 string[] first = null, second = null;
-                string mask = null, commandSet = null;
+                string mask = null, commandSet = null, address = null;
                 Ui.RunCal(device,
                     Ui.Do(() =>
                     {
@@ -49,15 +49,21 @@ namespace Xducer_Cal_Sled.Tests
                             mask = Ask("OUTPUT_MASK?");
                             commandSet = Ask("cmd_set?");
                         }
-                        Ui.Get<TabControl>(Ui.Cal(), "tabControl1").SelectedIndex = 1;
+                        Ui.Enter(Ui.Get<TextBox>(Ui.Cal(), "txtAdd0"), "5");
                     }),
+                    Ui.Until(() => Ui.Get<cTransducer>(Ui.Cal(), "dut").GetAddress() == "5"),
+                    Ui.Do(() => Ui.Get<TabControl>(Ui.Cal(), "tabControl1").SelectedIndex = 1),
                     Ui.Until(() => Text("txtSN1") != ""),
-                    Ui.Do(() => second = new[] { Text("txtSN1"), Text("txtMax1") }));
+                    Ui.Do(() => second = new[] { Text("txtSN1"), Text("txtMax1") }),
+                    // the first tab is read again from the transducer, at the address it now has
+                    Ui.Do(() => Ui.Get<TabControl>(Ui.Cal(), "tabControl1").SelectedIndex = 0),
+                    Ui.Do(() => address = Text("txtAdd0")));
 
                 Assert.Equal(new[] { firstTab, "1234567", "CPT6180", "1.16", "*", calDate, "G", "1: PSI",
                     dialect == "new" ? "100.00000" : "100", dialect == "new" ? "1.00000" : "1", "90", "0.01%FS", "True" }, first);
                 Assert.Equal("1234568", second[0]);
                 Assert.Equal(10, double.Parse(second[1], CultureInfo.InvariantCulture));
+                Assert.Equal("5", address);
                 if (dialect == "new")
                 {
                     Assert.Equal("0", mask);
@@ -137,16 +143,40 @@ namespace Xducer_Cal_Sled.Tests
             }
         }
 
-        [Theory]
-        [InlineData("old", "ZC 0.3", "SC 1.2", "LCC 3 35", "LCC?")]
-        [InlineData("new", "CAL_ZERO 0.3", "CAL_SPAN 1.2", "CAL_LIN_COEFF 3,35", "LIN_COEFF? 3")]
-        public void RestoresTheFactoryCalibration(string dialect, string zero, string span, string coefficient, string coefficientQuery)
+        // Readings within range but unsteady get the question on their deviation before anything is written
+        [Fact]
+        public void TwoPointCalibrationAsksAboutUnsteadyReadings()
         {
+            using (Device device = new Device("new"))
+            {
+                int flip = 0;
+                double zero = 1;
+                using (System.Threading.Timer noise = new System.Threading.Timer(s => device.Apply(++flip % 2 * 0.2)))
+                {
+                    Ui.RunCal(device,
+                        Ui.Press("btn2pt0"),
+                        Ui.Numeric("0", () => noise.Change(0, 30)),
+                        Ui.Answer("No", "The standard deviation of the transducer readings is larger than 0.01%"),
+                        Ui.Do(() => zero = AskNumber("ZERO?")));
+                }
+                Assert.Equal(0, zero);
+            }
+        }
+
+        [Theory]
+        [InlineData("old", "ZC 0.3", "SC 1.2", "LCC 3 35", "LCC?", "")]
+        [InlineData("new", "CAL_ZERO 0.3", "CAL_SPAN 1.2", "CAL_LIN_COEFF 3,35", "LIN_COEFF? 3", "")]
+        [InlineData("new", "CAL_ZERO 0.3", "CAL_SPAN 1.2", "CAL_LIN_COEFF 3,35", "LIN_COEFF? 3", "de-DE")]
+        public void RestoresTheFactoryCalibration(string dialect, string zero, string span, string coefficient, string coefficientQuery, string culture)
+        {
+            // the PC's culture, which may write a decimal comma
+            CultureInfo.DefaultThreadCurrentCulture = culture == "" ? null : new CultureInfo(culture);
             using (Device device = new Device(dialect))
             {
                 string[] stored = null;
+                string max = null;
                 Ui.RunCal(device,
-                    Ui.Do(() => { Ask(zero); Ask(span); Ask(coefficient); }),
+                    Ui.Do(() => { max = Text("txtMax0"); Ask(zero); Ask(span); Ask(coefficient); }),
                     Ui.Press("btnRestore0"),
                     Ui.Answer("OK", "Restored Factory Cal successfully"),
                     Ui.Do(() => stored = new[] { Ask(dialect == "new" ? "ZERO?" : "ZC?"), Ask(dialect == "new" ? "SPAN?" : "SC?"),
@@ -155,6 +185,7 @@ namespace Xducer_Cal_Sled.Tests
                     Assert.Equal(new[] { "+0.0000000E+00", "+1.0000000E+00", "+3.0000000E+01" }, stored);
                 else
                     Assert.Equal(new[] { "0", "1", "LCC 3 30" }, stored);
+                Assert.Equal(100, double.Parse(max, CultureInfo.InvariantCulture));
             }
         }
 
@@ -427,7 +458,11 @@ namespace Xducer_Cal_Sled.Tests
                         TextBox r = Ui.Get<TextBox>(Ui.Cal(), "txtRValue");
                         Assert.Equal(bNew, r.Visible);
                         if (bNew)
-                            Ui.Type(r, "250.0");
+                        {
+                            Ui.Type(r, "250");
+                            Ui.Key(r, '\r');
+                            Assert.True(Ui.Get<Button>(Ui.Cal(), "bAZ").Enabled);
+                        }
                     }),
                     Ui.Do(() => Ui.Enter(Ui.Get<TextBox>(Ui.Cal(), "txtAS"), "1.02")),
                     Ui.Until(() => Text("txtAS").StartsWith("1.02")),
@@ -444,7 +479,7 @@ namespace Xducer_Cal_Sled.Tests
                 Assert.Equal(bNew ? 0.16 * 10 + 4 - 4 + 0.05 : -1, zero, 6);
                 if (bNew)
                 {
-                    Assert.Equal("250.0", Properties.Settings.Default.RValue);
+                    Assert.Equal("250", Properties.Settings.Default.RValue);
                     Ui.RunCal(device,
                         Ui.Do(() => device.Apply(1)),
                         Ui.Until(() => Text("txtReading").StartsWith("1.0")),
@@ -455,6 +490,26 @@ namespace Xducer_Cal_Sled.Tests
                         Ui.Do(() => span = AskNumber("ANA_SPAN?")));
                     Assert.Equal((19.84 - 4.16) / (20 - 4), span, 6);
                 }
+            }
+        }
+
+        // The second channel's range maps the readings onto 4..20 mA
+        [Fact]
+        public void CalibratesTheAnalogOutputOfTheSecondChannel()
+        {
+            using (Device device = new Device("new", "dual", "CPT6030"))
+            {
+                double span = 0;
+                Ui.RunCal(device,
+                    Ui.Do(() => { Ui.Type(Ui.Get<TextBox>(Ui.Cal(), "txtRValue"), "250.0"); device.Apply(1); }),
+                    Ui.Do(() => Ui.Get<TabControl>(Ui.Cal(), "tabControl1").SelectedIndex = 1),
+                    Ui.Until(() => Text("txtSN1") != "" && Text("txtReading").StartsWith("1.0")),
+                    Ui.Press("bATwoPoint"),
+                    Ui.Numeric("1"),
+                    Ui.Numeric("5", () => device.Apply(9.9)),
+                    Ui.Until(() => Text("txtAS").StartsWith("0.8")),
+                    Ui.Do(() => span = AskNumber("ANA_SPAN?")));
+                Assert.Equal((9.9 - 1) * 1.6 / (20 - 4), span, 6);
             }
         }
 
