@@ -445,7 +445,7 @@ namespace Xducer_Cal_Sled
                     this.comboBoxPts.Text = dut.GetLinearityPts().ToString(); ;
                     dut.SetLinearityAveraged(bTempDirection);
                     this.chkDirection.Checked = dut.GetLinearityAveraged();
-                    stReturnType bSuccess = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged(), false);
+                    stReturnType bSuccess = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
                     if (bSuccess.bSuccess)
                     {
                         for (int i = 0; i < lCBData.Count; i++)
@@ -495,7 +495,7 @@ namespace Xducer_Cal_Sled
                                     this.dgvGrid.Rows[i].Cells[1].Value = common.language.ConvertRadixChar(lCBData[i].Trim().Split('\t')[0].Trim(), false);
                                     dgvGrid.Rows[i].Cells[2].Value = common.language.ConvertRadixChar(lCBData[i].Trim().Split('\t')[1].Trim(), false);
                                     dgvGrid.Rows[i].Cells[3].Value = common.language.ConvertRadixChar(lCBData[i].Trim().Split('\t')[2].Trim(), false);
-                                    dgvGrid.Rows[i].Cells[4].Value = common.language.ConvertRadixChar((((Convert.ToDouble(lCBData[i].Trim().Split('\t')[1].Trim()) + Convert.ToDouble(lCBData[i].Trim().Split('\t')[2].Trim())) / 2.0).ToString()), false);
+                                    dgvGrid.Rows[i].Cells[4].Value = common.language.ConvertRadixChar(temp_avg.ToString(), false);
                                 }
                             }
                             else
@@ -575,6 +575,15 @@ namespace Xducer_Cal_Sled
                 TranslateDataToPsi();
             }
             bSuccess = dut.CalculateLinearityAdjustment();
+            if ((dut.NewXdu)&&(dut.GetVersion() < 1.14))
+            {
+                //back to the transducer's unit, so that another click or the graph reads the points as before
+                for (int i = 0; i < dut.GetLinearityPts(); i++)
+                {
+                    dut.SetActualPressure(i, common.ConvertUnits(dut.GetActualPressure(i, true), 1, dut.GetNativeUnitCode()));
+                    dut.SetTruePressure(i, common.ConvertUnits(dut.GetTruePressure(i, true), 1, dut.GetNativeUnitCode()));
+                }
+            }
             if (bSuccess.bSuccess)
             {
                 if (LoadLinearityCorrection())
@@ -621,13 +630,15 @@ namespace Xducer_Cal_Sled
             int iOC = 0;
             if (dut.NewXdu)
             {
-                //load zero correction
+                //load zero correction; a rejected or unanswered command fails the loading
                 strCommand = dut.CmdHeader + "CAL_ZERO " + dut.GetZero(true);
-                dut.Talk(strCommand, true);
+                strResult = dut.Talk(strCommand, true).Trim();
+                bLLC = bLLC && strResult != "" && !strResult.Contains("Unknown Command");
 
                 //load span correction
                 strCommand = dut.CmdHeader + "CAL_SPAN " + dut.GetSpan();
-                dut.Talk(strCommand, true);
+                strResult = dut.Talk(strCommand, true).Trim();
+                bLLC = bLLC && strResult != "" && !strResult.Contains("Unknown Command");
 
                 //load linearity coefficients
                 for (int i = 0; i < 31; i++)
@@ -654,6 +665,7 @@ namespace Xducer_Cal_Sled
                 //enter linearity correctio mode
                 strCommand = dut.CmdHeader + "men_linf 2";
                 string strResult2 = dut.Talk(strCommand, true).Trim();
+                bLLC = bLLC && strResult2 != "" && !strResult2.Contains("Unknown Command");
 
                 //save correction
                 strCommand = dut.CmdHeader + "SAVE";
@@ -692,6 +704,10 @@ namespace Xducer_Cal_Sled
                         strCommand = "#" + dut.GetAddress() + "OC " + iOC.ToString();
                         strResult = dut.Talk(strCommand, true, true);
                     }
+                }
+                else
+                {
+                    bLLC = false;
                 }
 
                 //save correction
@@ -849,7 +865,7 @@ namespace Xducer_Cal_Sled
                 {
                     if (dut.GetTruePressureValid(i) && dut.GetActualPressureValid(i))
                     {
-                        double dError = ((dut.GetActualPressure(i, false) - dut.GetTruePressure(i, false)) / 100) * dut.GetTruePressure(i, false);
+                        double dError = dut.GetActualPressure(i, false) - dut.GetTruePressure(i, false);
                         if (dError < dMinY)
                         {
                             dMinY = dError;
@@ -880,7 +896,7 @@ namespace Xducer_Cal_Sled
                         double dError = 0.0;
                         if ((dut.GetTruePressure(i, false) / (dut.GetPMax(false) - dut.GetPMin(false)) * 100.0) <= dSwitch)
                         {
-                            dError = (((dut.GetActualPressure(i, false) - dut.GetTruePressure(i, false)) * 100.0) / (dut.GetPMax(false) - dut.GetPMin(false)));
+                            dError = dut.GetActualPressure(i, false) - dut.GetTruePressure(i, false);
                         }
                         else
                         {
@@ -900,10 +916,10 @@ namespace Xducer_Cal_Sled
             }
             else
             {
-                Accuracy_Min.Points.AddXY(0, -1 * (dAccuracy));
-                Accuracy_Min.Points.AddXY(100, -1 * (dAccuracy));
-                Accuracy_Max.Points.AddXY(0, (dAccuracy));
-                Accuracy_Max.Points.AddXY(100, (dAccuracy));
+                Accuracy_Min.Points.AddXY(dut.GetPMin(false), -1 * (dAccuracy));
+                Accuracy_Min.Points.AddXY(dut.GetPMax(false), -1 * (dAccuracy));
+                Accuracy_Max.Points.AddXY(dut.GetPMin(false), (dAccuracy));
+                Accuracy_Max.Points.AddXY(dut.GetPMax(false), (dAccuracy));
                 dMinY = -1 * (dAccuracy);
                 dMaxY = (dAccuracy);
 
@@ -1267,7 +1283,7 @@ namespace Xducer_Cal_Sled
                         strResult = dut.Talk(strCommand, true);
 
                         //Validate & send to the TextBox
-                        if ((strResult.Trim().Length > 0 && strResult.Trim().Contains(' ')) || dut.NewXdu)
+                        if (strResult.Trim().Length > 0 && (strResult.Trim().Contains(' ') || dut.NewXdu))
                         {
                             //Parse response from Valraren-----------------------
                             //cut off the first value (just an address character)

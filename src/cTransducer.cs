@@ -1868,7 +1868,7 @@ namespace Xducer_Cal_Sled
                         for (int i = 0; i < 10; i++)
                         {
                             finalSlp.Add(existSlp[i] * newSlp[t.newCorrectionIndex[i]]);
-                            finalInt.Add(existInt[i] + newInt[t.newCorrectionIndex[i]]);
+                            finalInt.Add(existInt[i] * newSlp[t.newCorrectionIndex[i]] + newInt[t.newCorrectionIndex[i]]);
                         }
                         if (PerformSegmentCheck())
                         {
@@ -1919,7 +1919,7 @@ namespace Xducer_Cal_Sled
                     if (GetActualPressure(i, true) < existSeg[j + 1] * existSlp[j] + existInt[j])
                     {
                         flag = true;
-                        sel = j + 1;
+                        sel = j;
                         break;
                     }
                     else if (GetActualPressure(i, true) < existSeg[j + 1] * existSlp[j + 1] + existInt[j + 1])

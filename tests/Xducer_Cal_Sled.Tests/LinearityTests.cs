@@ -118,6 +118,10 @@ namespace Xducer_Cal_Sled.Tests
                     Press("btnSendData"),
                     Ui.Answer("OK", "Completed loading linearity correction"),
                     Ui.Do(() => coefficient = CalibrationTests.Ask("LIN_COEFF? 21")),
+                    // no answer clears the reading, and the live reading goes on
+                    Ui.Do(() => device.Dispose()),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == ""),
+                    Ui.Do(() => Assert.Null(Ui.Find("MessageBoxForm"))),
                     Ui.Do(() => Ui.Get<RadioButton>(Lin(), "rbAsFound").Checked = true),
                     Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == ""),
                     Ui.Do(() => Ui.Get<ToolStripMenuItem>(Lin(), "backToolStripMenuItem").PerformClick()),
@@ -141,6 +145,10 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Do(() => Clipboard.SetText(Lines(i => "a\tb", 3))),
                     Press("btnPaste"),
                     Ui.Answer("OK", "Invalid data on the clipboard."),
+                    // a refused paste leaves none of the points pasted before
+                    Ui.Do(() => Clipboard.SetText(Lines(i => (i * 50) + "\t" + (i * 50 + 0.01), 3))),
+                    Press("btnPaste"),
+                    Ui.Until(() => (Grid().Rows[2].Cells[2].Value ?? "").ToString() == "100.01"),
                     Ui.Do(() => Clipboard.SetText(Lines(i => (10 + i * 45) + "\t" + (10 + i * 45), 3))),
                     Press("btnPaste"),
                     Ui.Answer("OK", "Minimum pressure must be <= 5"),
@@ -148,6 +156,13 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Answer("OK", "Please set all reference and actual pressures"),
                     Ui.Do(() => { TypeCell(1, 1, "50"); TypeCell(1, 2, "51"); }),
                     Ui.Answer("OK", "not differ"),
+                    // a transducer that no longer answers is not reported as loaded
+                    Ui.Do(() => Clipboard.SetText(Lines(i => (i * 50) + "\t" + (i * 50 + 0.01), 3))),
+                    Press("btnPaste"),
+                    Ui.Until(() => (Grid().Rows[2].Cells[2].Value ?? "").ToString() == "100.01"),
+                    Ui.Do(() => device.Dispose()),
+                    Press("btnSendData"),
+                    Ui.Answer("OK", "Error loading linearity correction"),
                     Press("btnExit"));
             }
         }

@@ -101,6 +101,25 @@ namespace Xducer_Cal_Sled.Tests
             Assert.Equal(0.01, dut.GetLCC(0), 9);
         }
 
+        // An earlier correction is undone in the segment the reading lies in, and the new one is composed onto it
+        [Fact]
+        public void ComposesTheAdjustmentOntoAnEarlierCorrection()
+        {
+            cTransducer dut = Transducer();
+            for (int i = 1; i < 10; i++)
+            {
+                dut.SetLCC(i + 11, 1.001);
+                dut.SetLCC(i + 21, -0.01);
+            }
+            for (int i = 0; i < 11; i++)
+                dut.SetActualPressure(i, i * 10.1);
+            stReturnType result = dut.CalculateLinearityAdjustment();
+            Assert.True(result.bSuccess, result.sError);
+            Assert.Equal(0, dut.GetLCC(0), 9);
+            Assert.Equal(1.001 * 10 / 10.1, dut.GetLCC(12), 9);
+            Assert.Equal(-0.01 * 10 / 10.1, dut.GetLCC(22), 9);
+        }
+
         [Fact]
         public void RefusesAnAdjustmentWithAPointNotSet()
         {
