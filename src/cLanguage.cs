@@ -897,7 +897,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Actual Upscale";
                         case LanguageSelection.LS_GERMAN:
-                            return "Prüfling abwärts";
+                            return "Prüfling aufwärts";
                         default:
                             return "Actual Upscale";
                     }
@@ -908,7 +908,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Upscale";
                         case LanguageSelection.LS_GERMAN:
-                            return "abwärts";
+                            return "aufwärts";
                         default:
                             return "Upscale";
                     }
@@ -919,7 +919,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Actual Downscale";
                         case LanguageSelection.LS_GERMAN:
-                            return "Prüfling aufwärts";
+                            return "Prüfling abwärts";
                         default:
                             return "Actual Downscale";
                     }
@@ -930,7 +930,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Downscale";
                         case LanguageSelection.LS_GERMAN:
-                            return "aufwärts";
+                            return "abwärts";
                         default:
                             return "Downscale";
                     }
@@ -941,7 +941,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Upscale and Downscale";
                         case LanguageSelection.LS_GERMAN:
-                            return "abwärts und aufwärts";
+                            return "aufwärts und abwärts";
                         default:
                             return "Upscale and Downscale";
                     }
@@ -1238,7 +1238,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "The measured pressure is not close to the entered pressure.  Can't do the span correction";
                         case LanguageSelection.LS_GERMAN:
-                            return "Der Messwert ist nicht nahe dem eingegebenen Druckwert. Keine Nullkorrktur möglich.";
+                            return "Der Messwert ist nicht nahe dem eingegebenen Druckwert. Keine Korrektur der Spanne möglich.";
                         default:
                             return "The measured pressure is not close to the entered pressure.  Can't do the span correction";
                     }
@@ -1359,7 +1359,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Date of calibration must be 6 digits. Please try again";
                         case LanguageSelection.LS_GERMAN:
-                            return "Bitte versuchen Sie es erneut.";
+                            return "Datum der Kalibierung muss aus 6 Stellen bestehen. Bitte probieren Sie es erneut";
                         default:
                             return "Date of calibration must be 6 digits. Please try again";
                     }
@@ -1370,7 +1370,7 @@ namespace Xducer_Cal_Sled
                         case LanguageSelection.LS_ENGLISH:
                             return "Cal Cert ID can only be a maximum of 16 characters. Please try again";
                         case LanguageSelection.LS_GERMAN:
-                            return "Datum der Kalibierung muss aus 6 Stellen bestehen. Bitte probieren Sie es erneut";
+                            return "Die Zeugnis-Nr. darf höchstens 16 Zeichen haben. Bitte probieren Sie es erneut";
                         default:
                             return "Cal Cert ID can only be a maximum of 16 characters. Please try again";
                     }

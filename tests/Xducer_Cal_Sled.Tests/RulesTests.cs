@@ -55,6 +55,9 @@ namespace Xducer_Cal_Sled.Tests
             Assert.Equal("1.5", german.ConvertRadixChar("1,5", true));
             Assert.Equal("Sprache", german.FindPhrase(cLanguage.Phrases.Phrases_Language));
             Assert.Equal("Language", english.FindPhrase(cLanguage.Phrases.Phrases_Language));
+            Assert.Equal("Prüfling aufwärts", german.FindPhrase(cLanguage.Phrases.Phrases_Actual_Upscale));
+            Assert.Equal("abwärts", german.FindPhrase(cLanguage.Phrases.Phrases_Downscale));
+            Assert.Contains("16", german.FindPhrase(cLanguage.Phrases.Phrases_Cal_Cert_ID_can_only_be_a_max__));
         }
     }
 
