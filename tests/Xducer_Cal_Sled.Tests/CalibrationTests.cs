@@ -460,7 +460,6 @@ namespace Xducer_Cal_Sled.Tests
                         if (bNew)
                         {
                             Ui.Type(r, "250");
-                            Ui.Key(r, '\r');
                             Assert.True(Ui.Get<Button>(Ui.Cal(), "bAZ").Enabled);
                         }
                     }),

@@ -64,6 +64,7 @@ namespace Xducer_Cal_Sled.Tests
             {
                 string coefficient = null;
                 int[] graph = null;
+                double readingError = 0;
                 bool logBack = false;
                 Ui.RunCal(device,
                     Open(),
@@ -82,11 +83,21 @@ namespace Xducer_Cal_Sled.Tests
                         graph = new[] { chart.Series.Count, chart.Series[2].Points.Count, (int)chart.ChartAreas[0].AxisX.Maximum };
                         Ui.Find("FormGraph").Close();
                     }),
+                    // an accuracy of the reading: the error in the pressure unit, as its band
+                    Ui.Do(() => Ui.Get<cTransducer>(Ui.Cal(), "dut").sAccuracy = "0.05%RDG"),
+                    Press("btnGraph"),
+                    Ui.Until(() => Ui.Find("FormGraph") != null),
+                    Ui.Do(() =>
+                    {
+                        readingError = ((FormGraph)Ui.Find("FormGraph")).chart.Series[2].Points[5].Y;
+                        Ui.Find("FormGraph").Close();
+                    }),
                     Press("btnExit"),
                     Ui.Until(() => Lin() == null),
                     Ui.Do(() => logBack = Ui.Get<cLog>(Ui.Cal(), "log").txtBox == Ui.Get<TextBox>(Ui.Cal(), "txtLog")));
                 Assert.Equal("LCC 21 -0.01", coefficient);
                 Assert.Equal(new[] { 3, 11, 100 }, graph);
+                Assert.Equal(0.01, readingError, 5);
                 Assert.True(logBack);
             }
         }
