@@ -312,7 +312,7 @@ namespace Xducer_Cal_Sled
                                           // header + ":{" command. Values are sent in G8 format.
                                           cmd = dut.CmdHeader + ":{";
                                           dut.Talk(cmd, true, false, -1);
-                                          cmd = dut.CmdHeader + "ANA_ZERO " + offset.ToString("G" + 8.ToString());
+                                          cmd = dut.CmdHeader + "ANA_ZERO " + offset.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                           dut.Talk(cmd, true, false, -1);
 
                                           cmd = dut.CmdHeader + ":{";
@@ -320,7 +320,7 @@ namespace Xducer_Cal_Sled
                                           // The span is set on dut before the ANA_SPAN command is
                                           // sent.
                                           dut.SetSpan(slopeV);
-                                          cmd = dut.CmdHeader + "ANA_SPAN " + slopeV.ToString("G" + 8.ToString());
+                                          cmd = dut.CmdHeader + "ANA_SPAN " + slopeV.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                           dut.Talk(cmd, true, false, -1);
 
                                           // Reads the zero back from the device. An empty or
@@ -390,13 +390,13 @@ namespace Xducer_Cal_Sled
                                           // unlike the queries.
                                           cmd = "#" + dut.GetAddress() + "CALU";
                                           dut.Talk(cmd, true, true, -1);
-                                          cmd = "#" + dut.GetAddress() + "ZC " + offset.ToString("G" + 7.ToString());
+                                          cmd = "#" + dut.GetAddress() + "ZC " + offset.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                           dut.Talk(cmd, true, true, -1);
 
                                           cmd = "#" + dut.GetAddress() + "CALU";
                                           dut.Talk(cmd, true, true, -1);
                                           dut.SetSpan(slopeV);
-                                          cmd = "#" + dut.GetAddress() + "SC " + slopeV.ToString("G" + 7.ToString());
+                                          cmd = "#" + dut.GetAddress() + "SC " + slopeV.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                           dut.Talk(cmd, true, true, -1);
 
                                           // A read-back reply must have at least two

@@ -51,7 +51,7 @@ namespace Xducer_Cal_Sled
                                 cmd = dut.CmdHeader + ":{";
                                 dut.Talk(cmd);
 
-                                cmd = dut.CmdHeader + "CAL_SPAN " + newValTmp.ToString("G" + (8).ToString());
+                                cmd = dut.CmdHeader + "CAL_SPAN " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                 dut.Talk(cmd);
 
                                 cmd = dut.CmdHeader + "SPAN?";
@@ -74,7 +74,7 @@ namespace Xducer_Cal_Sled
                                 cmd = "#" + dut.GetAddress() + "CALU";
                                 dut.Talk(cmd, true, true);
 
-                                cmd = "#" + dut.GetAddress() + "SC " + newValTmp.ToString("G" + (7).ToString());
+                                cmd = "#" + dut.GetAddress() + "SC " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                 dut.Talk(cmd, true, true);
 
                                 cmd = "#" + dut.GetAddress() + "SC?";
@@ -262,7 +262,7 @@ namespace Xducer_Cal_Sled
                                 cmd = dut.CmdHeader + ":{";
                                 dut.Talk(cmd);
 
-                                cmd = dut.CmdHeader + "CAL_ZERO " + newValTmp.ToString("G" + (8).ToString());
+                                cmd = dut.CmdHeader + "CAL_ZERO " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                 dut.Talk(cmd);
 
                                 cmd = dut.CmdHeader + "ZERO?";
@@ -285,7 +285,7 @@ namespace Xducer_Cal_Sled
                                 cmd = "#" + dut.GetAddress() + "CALU";
                                 dut.Talk(cmd, true, true);
 
-                                cmd = "#" + dut.GetAddress() + "ZC " + newValTmp.ToString("G" + (7).ToString());
+                                cmd = "#" + dut.GetAddress() + "ZC " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                 dut.Talk(cmd, true, true);
 
                                 cmd = "#" + dut.GetAddress() + "ZC?";
@@ -889,7 +889,7 @@ namespace Xducer_Cal_Sled
 
                             if (dut.NewXdu)
                             {
-                                cmd = dut.CmdHeader + "ANA_ZERO " + newValTmp.ToString("G" + (8).ToString());
+                                cmd = dut.CmdHeader + "ANA_ZERO " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                 dut.Talk(cmd);
 
                                 cmd = dut.CmdHeader + "ANA_ZERO?";
@@ -908,7 +908,7 @@ namespace Xducer_Cal_Sled
                             }
                             else
                             {
-                                cmd = "#" + dut.GetAddress() + "VZC " + newValTmp.ToString("G" + (7).ToString());
+                                cmd = "#" + dut.GetAddress() + "VZC " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                 dut.Talk(cmd, true, true);
 
                                 cmd = "#" + dut.GetAddress() + "VZC?";
@@ -985,7 +985,7 @@ namespace Xducer_Cal_Sled
 
                             if (dut.NewXdu)
                             {
-                                cmd = dut.CmdHeader + "ANA_SPAN " + newValTmp.ToString("G" + (8).ToString());
+                                cmd = dut.CmdHeader + "ANA_SPAN " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                 dut.Talk(cmd);
 
                                 cmd = dut.CmdHeader + "ANA_SPAN?";
@@ -1004,7 +1004,7 @@ namespace Xducer_Cal_Sled
                             }
                             else
                             {
-                                cmd = "#" + dut.GetAddress() + "VSC " + newValTmp.ToString("G" + (7).ToString());
+                                cmd = "#" + dut.GetAddress() + "VSC " + newValTmp.ToString("G" + Constants.SIGNIFICANT_FIGURES.ToString());
                                 dut.Talk(cmd, true, true);
 
                                 cmd = "#" + dut.GetAddress() + "VSC?";
@@ -1295,7 +1295,7 @@ namespace Xducer_Cal_Sled
                             if (result == DialogResult.Yes)
                             {
                                 SetTimer(false);
-                                cmd = dut.CmdHeader + "ANA_ZERO " + myZero.ToString("G" + (8).ToString());
+                                cmd = dut.CmdHeader + "ANA_ZERO " + myZero.ToString("G" + Constants.SIGNIFICANT_FIGURES_9000.ToString());
                                 dut.Talk(cmd);
 
                                 cmd = dut.CmdHeader + "ANA_ZERO?";

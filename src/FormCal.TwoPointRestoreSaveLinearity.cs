@@ -509,7 +509,7 @@ namespace Xducer_Cal_Sled
                     {
                         cmd = "#" + dut.GetAddress() + "LCM?";
                         dummy = dut.Talk(cmd).Trim();
-                        if (dummy.Split(',').Length >= 31)
+                        if (dummy.Split(',').Length >= Constants.MAX_LINEARITY_COEFFICIENTS)
                         {
                             for (int n = 0; n <= 30; n++)
                             {

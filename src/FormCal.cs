@@ -233,7 +233,7 @@ namespace Xducer_Cal_Sled
             this.Refresh();
 
             // populate comboBox with list of units
-            for (int i = 1; i <= 39; i++)
+            for (int i = 1; i <= Constants.MAX_UNIT_CODES; i++)
             {
                 if (common.GetUnitLabel(i) != "")
                 {

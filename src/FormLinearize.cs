@@ -84,7 +84,7 @@ namespace Xducer_Cal_Sled
             bLoading = true;
 
             // default the number of points
-            for (int i = 3; i <= 11; i++)
+            for (int i = Constants.MIN_LINEARITY_CORRECTION_POINTS; i <= Constants.MAX_LINEARITY_CORRECTION_POINTS; i++)
             {
                 this.comboBoxPts.Items.Add(i);
             }
@@ -103,7 +103,7 @@ namespace Xducer_Cal_Sled
             resetLocationsOnForm();
 
             // Load in all of the different pressure units
-            for (int i = 1; i <= 39; i++)
+            for (int i = 1; i <= Constants.MAX_UNIT_CODES; i++)
             {
                 if (common.GetUnitLabel(i) != "")
                 {
@@ -367,7 +367,7 @@ namespace Xducer_Cal_Sled
                 }
 
                 //Make sure we have between 3 and 11 points and that the values are valid
-                if (lCBData.Count >= 3 && lCBData.Count <= 11)
+                if (lCBData.Count >= Constants.MIN_LINEARITY_CORRECTION_POINTS && lCBData.Count <= Constants.MAX_LINEARITY_CORRECTION_POINTS)
                 {
                     for (int i = 0; i < lCBData.Count; i++)
                     {
@@ -478,7 +478,7 @@ namespace Xducer_Cal_Sled
                                         break;
                                     }
                                 }
-                                if (Math.Abs(temp_ref - temp_avg) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + 0.0000001))
+                                if (Math.Abs(temp_ref - temp_avg) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + Constants.dOver))
                                 {
                                     bInputValid = false;
                                     errorMsg = common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_reference_pressure_and_actual_pressure_not_differ__);
@@ -524,7 +524,7 @@ namespace Xducer_Cal_Sled
                                         break;
                                     }
                                 }
-                                if (Math.Abs(temp_ref - temp_avg) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + 0.0000001))
+                                if (Math.Abs(temp_ref - temp_avg) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + Constants.dOver))
                                 {
                                     bInputValid = false;
                                     errorMsg = common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_reference_pressure_and_actual_pressure_not_differ__);
@@ -641,7 +641,7 @@ namespace Xducer_Cal_Sled
                 bLLC = bLLC && strResult != "" && !strResult.Contains("Unknown Command");
 
                 //load linearity coefficients
-                for (int i = 0; i < 31; i++)
+                for (int i = 0; i < Constants.MAX_LINEARITY_COEFFICIENTS; i++)
                 {
                     if ((i <= 10) || (i >= 21))
                     {
@@ -682,7 +682,7 @@ namespace Xducer_Cal_Sled
                 strResult = dut.Talk(strCommand, true, true).Trim();
 
                 //load linearity coefficients
-                for (int i = 0; i < 31; i++)
+                for (int i = 0; i < Constants.MAX_LINEARITY_COEFFICIENTS; i++)
                 {
                     strCommand = "#" + dut.GetAddress() + "LCC " + i.ToString() + " " + dut.GetLCC(i).ToString("G7");
                     strResult = dut.Talk(strCommand, true, true).Trim();
@@ -966,7 +966,7 @@ namespace Xducer_Cal_Sled
                 bool bSuccessCheck = true;
                 if (Int32.TryParse(this.comboBoxPts.Text.Trim(), out iNum))
                 {
-                    if (iNum >= 3 && iNum <= 11)
+                    if (iNum >= Constants.MIN_LINEARITY_CORRECTION_POINTS && iNum <= Constants.MAX_LINEARITY_CORRECTION_POINTS)
                     {
                         dut.SetLinearityPts(iNum);
                     }
@@ -1141,7 +1141,7 @@ namespace Xducer_Cal_Sled
                 int iNum;
                 if (Int32.TryParse(this.comboBoxPts.Text.Trim(), out iNum))
                 {
-                    if (iNum < 3 || iNum > 11)
+                    if (iNum < Constants.MIN_LINEARITY_CORRECTION_POINTS || iNum > Constants.MAX_LINEARITY_CORRECTION_POINTS)
                     {
                         MessageBox.Show(common.language.FindPhrase(cLanguage.Phrases.Phrases_Number_of_linearity_points_must_be_between__),
                             common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_Points),
@@ -1533,7 +1533,7 @@ namespace Xducer_Cal_Sled
                                 string strNum2 = common.language.ConvertRadixChar(dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex + 1].Value.ToString().Trim(), true);
                                 if (Double.TryParse(strNum2, out dVal2))
                                 {
-                                    if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - ((dValue + dVal2) / 2.0)) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + 0.0000001))
+                                    if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - ((dValue + dVal2) / 2.0)) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + Constants.dOver))
                                     {
                                         rReturn.bSuccess = false;
                                         rReturn.sError = common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_reference_pressure_and_actual_pressure_not_differ__,common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)));
@@ -1577,7 +1577,7 @@ namespace Xducer_Cal_Sled
                                 string strNum2 = common.language.ConvertRadixChar(dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex - 1].Value.ToString().Trim(), true);
                                 if (Double.TryParse(strNum2, out dVal2))
                                 {
-                                    if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - ((dValue + dVal2) / 2.0)) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + 0.0000001))
+                                    if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - ((dValue + dVal2) / 2.0)) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + Constants.dOver))
                                     {
                                         rReturn.bSuccess = false;
                                         rReturn.sError = common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_reference_pressure_and_actual_pressure_not_differ__);
@@ -1620,7 +1620,7 @@ namespace Xducer_Cal_Sled
                     case 2:
                         if (dut.GetTruePressureValid(iLinearityIndex))
                         {
-                            if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - dValue) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + 0.0000001))
+                            if (Math.Abs(dut.GetTruePressure(iLinearityIndex, false) - dValue) > dut.GetPSpan(false) * (common.GetLinearityMaxCorrection(common.ConvertUnits(dut.GetPSpan(true), dut.GetNativeUnitCode(), 14)) + Constants.dOver))
                             {
                                 rReturn.bSuccess = false;
                                 rReturn.sError = common.language.FindPhrase(cLanguage.Phrases.Phrases_Linearity_reference_pressure_and_actual_pressure_not_differ__);

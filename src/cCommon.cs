@@ -293,11 +293,11 @@ namespace Xducer_Cal_Sled
         {
             if (dRangeSpan >= 1000)
             {
-                return  0.005;
+                return Constants.MAX_LINEARITY_CORRECTION_HIGH_PRESSURE;
             }
             else
             {
-                return 0.0005;
+                return Constants.MAX_LINEARITY_CORRECTION;
             }
         }
     }

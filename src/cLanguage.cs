@@ -1632,11 +1632,11 @@ namespace Xducer_Cal_Sled
                     switch (eLanguageSelection)
                     {
                         case LanguageSelection.LS_ENGLISH:
-                            return "The number of linearity points must be between " + 3.ToString() + " and " + 11.ToString() + ". Please try again";
+                            return "The number of linearity points must be between " + Constants.MIN_LINEARITY_CORRECTION_POINTS.ToString() + " and " + Constants.MAX_LINEARITY_CORRECTION_POINTS.ToString() + ". Please try again";
                         case LanguageSelection.LS_GERMAN:
-                            return "Die Anzahl der Kalibrierpunkte muss zwischen " + 3.ToString() + " und " + 11.ToString() + " liegen. Bitte versuchen Sie es erneut.";
+                            return "Die Anzahl der Kalibrierpunkte muss zwischen " + Constants.MIN_LINEARITY_CORRECTION_POINTS.ToString() + " und " + Constants.MAX_LINEARITY_CORRECTION_POINTS.ToString() + " liegen. Bitte versuchen Sie es erneut.";
                         default:
-                            return "The number of linearity points must be between " + 3.ToString() + " and " + 11.ToString() + ". Please try again";
+                            return "The number of linearity points must be between " + Constants.MIN_LINEARITY_CORRECTION_POINTS.ToString() + " and " + Constants.MAX_LINEARITY_CORRECTION_POINTS.ToString() + ". Please try again";
                     }
 
                 case Phrases.Phrases_Update_Grid:

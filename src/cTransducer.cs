@@ -84,7 +84,7 @@ namespace Xducer_Cal_Sled
                 iLinearityPts = 11;
                 dLCCValues = new List<double>();
                 dLCMValues = new List<double>();
-                for (int i = 0; i < 31; i++)
+                for (int i = 0; i < Constants.MAX_LINEARITY_COEFFICIENTS; i++)
                 {
                     dLCCValues.Add(0.0);
                     dLCMValues.Add(0.0);
@@ -1667,7 +1667,7 @@ namespace Xducer_Cal_Sled
         public bool SetLCC(int index, double lcc_value)
         {
             bool b = true;
-            if (index >= 0 && index < 31)
+            if (index >= 0 && index < Constants.MAX_LINEARITY_COEFFICIENTS)
             {
                 switch (eRange)
                 {
@@ -1705,7 +1705,7 @@ namespace Xducer_Cal_Sled
         public double GetLCC(int index)
         {
             double d = 0.0;
-            if (index >= 0 && index < 31)
+            if (index >= 0 && index < Constants.MAX_LINEARITY_COEFFICIENTS)
             {
                 switch (eRange)
                 {
@@ -1741,7 +1741,7 @@ namespace Xducer_Cal_Sled
         public bool SetLCM(int index, double lcm_value)
         {
             bool b = true;
-            if (index >= 0 && index < 31)
+            if (index >= 0 && index < Constants.MAX_LINEARITY_COEFFICIENTS)
             {
                 switch (eRange)
                 {
@@ -1779,7 +1779,7 @@ namespace Xducer_Cal_Sled
         public double GetLCM(int index)
         {
             double d = 0.0;
-            if (index >= 0 && index < 31)
+            if (index >= 0 && index < Constants.MAX_LINEARITY_COEFFICIENTS)
             {
                 switch (eRange)
                 {
@@ -1884,7 +1884,7 @@ namespace Xducer_Cal_Sled
                         }
                         else
                         {
-                            for (int i = 0; i < 31; i++)
+                            for (int i = 0; i < Constants.MAX_LINEARITY_COEFFICIENTS; i++)
                             {
                                 SetLCC(i, GetLCM(i));
                             }
@@ -2126,7 +2126,7 @@ namespace Xducer_Cal_Sled
             }
             for (int i = 0; i < prop.Count; i++)
             {
-                if (prop[i] > 0.003)
+                if (prop[i] > Constants.MAX_SEGMENT_CHECK_ERROR)
                 {
                     b = false;
                     break;
