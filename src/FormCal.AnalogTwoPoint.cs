@@ -131,7 +131,7 @@ namespace Xducer_Cal_Sled
                            // trimmed reply to be one number.
                            if (dummy.Length >= 1 && Double.TryParse(dummy.Trim(), out dblVal))
                            {
-                              avgArray[cnt] = Convert.ToDouble(dblVal);
+                              avgArray[cnt] = dblVal;
                               P1_TrueP += dblVal;
                               cnt++;
                            }
@@ -214,7 +214,7 @@ namespace Xducer_Cal_Sled
                                        dummy = dut.Talk(cmd, true, false, -1).Trim();
                                        if (dummy.Length >= 1 && Double.TryParse(dummy.Trim(), out dblVal))
                                        {
-                                          avgArray[cnt] = Convert.ToDouble(dblVal);
+                                          avgArray[cnt] = dblVal;
                                           P2_TrueP += dblVal;
                                           cnt++;
                                        }

@@ -169,8 +169,7 @@ namespace Xducer_Cal_Sled
                                     if (int.TryParse(theArray[dummy.Split(' ').Length - 1].Trim(), out Tmp))
                                     {
                                         dut.SetFilter(Tmp);
-                                        string[] tmpArray = dummy.Split(' ');
-                                        txtFL.Text = tmpArray[dummy.Split(' ').Length - 1].Trim();
+                                        txtFL.Text = theArray[dummy.Split(' ').Length - 1].Trim();
                                     }
                                 }
                             }
@@ -778,12 +777,12 @@ namespace Xducer_Cal_Sled
             }
             else
             {
-                pRange = (Int32)(Math.Pow((double)10, (double)(maxResolution - 1)));
+                pRange = (Int32)Math.Pow(10, maxResolution - 1);
                 deciPoint = 0;
                 maxRange *= 1.00000001;
                 while (pRange > 0)
                 {
-                    if (maxRange < (Double)pRange)
+                    if (maxRange < pRange)
                     {
                         ++deciPoint;
                     }
@@ -791,7 +790,7 @@ namespace Xducer_Cal_Sled
                     {
                         break;
                     }
-                    pRange = (Int32)(pRange / 10);
+                    pRange = pRange / 10;
                 }
                 return deciPoint;
             }
@@ -1217,7 +1216,7 @@ namespace Xducer_Cal_Sled
         private void bAZ_Click(object sender, EventArgs e)
         {
             int valuesCount = 0;
-            double average = 0.0, total = 0.0, myPV = 0.0, percent = 0.0;
+            double average = 0.0, total = 0.0, myPV = 0.0;
             double[] values = new double[30];
             double myStdDev = 0.0;
             TextBox txtMin, txtMax;

@@ -607,8 +607,7 @@ namespace Xducer_Cal_Sled
                     break;
             }
             SetTimer(false);
-            FormLinearize d = null;
-            d = new FormLinearize(ref log, ref common, ref tsi, ref dut);
+            FormLinearize d = new FormLinearize(ref log, ref common, ref tsi, ref dut);
             d.StartPosition = FormStartPosition.CenterParent;
             d.ShowDialog();
             d.Dispose();

@@ -442,7 +442,7 @@ namespace Xducer_Cal_Sled
                 if (bInputValid)
                 {
                     dut.SetLinearityPts(lCBData.Count);
-                    this.comboBoxPts.Text = dut.GetLinearityPts().ToString(); ;
+                    this.comboBoxPts.Text = dut.GetLinearityPts().ToString();
                     dut.SetLinearityAveraged(bTempDirection);
                     this.chkDirection.Checked = dut.GetLinearityAveraged();
                     stReturnType bSuccess = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
@@ -942,8 +942,8 @@ namespace Xducer_Cal_Sled
                 }
             }
 
-            FrmGraph.chart.ChartAreas[0].AxisX.Minimum = (double)dut.GetPMin(false);
-            FrmGraph.chart.ChartAreas[0].AxisX.Maximum = (double)dut.GetPMax(false);
+            FrmGraph.chart.ChartAreas[0].AxisX.Minimum = dut.GetPMin(false);
+            FrmGraph.chart.ChartAreas[0].AxisX.Maximum = dut.GetPMax(false);
             FrmGraph.chart.ChartAreas[0].AxisY.Minimum = dMinY;
             FrmGraph.chart.ChartAreas[0].AxisY.Maximum = dMaxY;
         }
@@ -1024,17 +1024,17 @@ namespace Xducer_Cal_Sled
                     dgvGrid.ColumnCount = 5;
 
                     dgvcTemp = this.dgvGrid.Columns[2];
-                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Upscale); ;
+                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Upscale);
                     dgvcTemp.ReadOnly = false;
                     dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
 
                     dgvcTemp = this.dgvGrid.Columns[3];
-                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Downscale); ;
+                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Downscale);
                     dgvcTemp.ReadOnly = false;
                     dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
 
                     dgvcTemp = this.dgvGrid.Columns[4];
-                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Average); ;
+                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Average);
                     dgvcTemp.ReadOnly = true;
                     dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
                 }
@@ -1043,7 +1043,7 @@ namespace Xducer_Cal_Sled
                     dgvGrid.ColumnCount = 3;
 
                     dgvcTemp = this.dgvGrid.Columns[2];
-                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Actual); ;
+                    dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Actual);
                     dgvcTemp.ReadOnly = false;
                     dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
                 }
@@ -1054,7 +1054,7 @@ namespace Xducer_Cal_Sled
                 dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
 
                 dgvcTemp = this.dgvGrid.Columns[1];
-                dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reference); ;
+                dgvcTemp.HeaderText = common.language.FindPhrase(cLanguage.Phrases.Phrases_Reference);
                 dgvcTemp.ReadOnly = false;
                 dgvcTemp.SortMode = DataGridViewColumnSortMode.NotSortable;
 

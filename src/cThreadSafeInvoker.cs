@@ -15,14 +15,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                ctl_Target.Invoke((Delegate)new cThreadSafeInvoker.SetControlText(this.ThreadSafeSetText), (object)ctl_Target, (object)str_Text);
+                ctl_Target.Invoke(new cThreadSafeInvoker.SetControlText(this.ThreadSafeSetText), ctl_Target, str_Text);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -37,14 +37,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                txt_Target.Invoke((Delegate)new cThreadSafeInvoker.SetTextBoxText(this.ThreadSafeSetTextBoxText), (object)txt_Target, (object)str_Text);
+                txt_Target.Invoke(new cThreadSafeInvoker.SetTextBoxText(this.ThreadSafeSetTextBoxText), txt_Target, str_Text);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -59,14 +59,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                ctl_Target.Invoke((Delegate)new cThreadSafeInvoker.SetControlVisible(this.ThreadSafeSetControlVisible), (object)ctl_Target, (object)bVisible);
+                ctl_Target.Invoke(new cThreadSafeInvoker.SetControlVisible(this.ThreadSafeSetControlVisible), ctl_Target, bVisible);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -81,14 +81,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                txt_Target.Invoke((Delegate)new cThreadSafeInvoker.SetTextBoxVisible(this.ThreadSafeSetTextBoxVisible), (object)txt_Target, (object)bVisible);
+                txt_Target.Invoke(new cThreadSafeInvoker.SetTextBoxVisible(this.ThreadSafeSetTextBoxVisible), txt_Target, bVisible);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -103,14 +103,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                ctl_Target.Invoke((Delegate)new cThreadSafeInvoker.AppendControlText(this.ThreadSafeAppendText), (object)ctl_Target, (object)str_Text);
+                ctl_Target.Invoke(new cThreadSafeInvoker.AppendControlText(this.ThreadSafeAppendText), ctl_Target, str_Text);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -118,22 +118,21 @@ namespace Xducer_Cal_Sled
 
         private void ThreadSafeAppendText(ref System.Windows.Forms.Control ctl_Target, string str_Text)
         {
-            System.Windows.Forms.Control control = ctl_Target;
-            control.Text = control.Text + str_Text + "\r\n";
+            ctl_Target.Text = ctl_Target.Text + str_Text + "\r\n";
         }
 
         public bool InvokeAppendTextBoxText(ref TextBox txt_Target, string str_Text)
         {
             try
             {
-                txt_Target.Invoke((Delegate)new cThreadSafeInvoker.AppendTextBoxText(this.ThreadSafeAppendTextBoxText), (object)txt_Target, (object)str_Text);
+                txt_Target.Invoke(new cThreadSafeInvoker.AppendTextBoxText(this.ThreadSafeAppendTextBoxText), txt_Target, str_Text);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -141,28 +140,26 @@ namespace Xducer_Cal_Sled
 
         private void ThreadSafeAppendTextBoxText(ref TextBox txt_Target, string str_Text)
         {
-            TextBox textBox = txt_Target;
-            textBox.Text = textBox.Text + str_Text + "\r\n";
+            txt_Target.Text = txt_Target.Text + str_Text + "\r\n";
         }
 
         public void IMMenuText(ref object pMenu, string str_Text)
         {
-            MenuItem menuItem = (MenuItem)pMenu;
-            menuItem.Text = str_Text;
+            ((MenuItem)pMenu).Text = str_Text;
         }
 
         public bool InvokeSetControlEnable(ref System.Windows.Forms.Control ctl_Target, bool bEnable)
         {
             try
             {
-                ctl_Target.Invoke((Delegate)new cThreadSafeInvoker.SetControlEnable(this.ThreadSafeSetEnable), (object)ctl_Target, (object)bEnable);
+                ctl_Target.Invoke(new cThreadSafeInvoker.SetControlEnable(this.ThreadSafeSetEnable), ctl_Target, bEnable);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -177,14 +174,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                btn_Target.Invoke((Delegate)new cThreadSafeInvoker.SetButtonEnable(this.ThreadSafeSetButtonEnable), (object)btn_Target, (object)bEnable);
+                btn_Target.Invoke(new cThreadSafeInvoker.SetButtonEnable(this.ThreadSafeSetButtonEnable), btn_Target, bEnable);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -199,14 +196,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                ctl_Target.Invoke((Delegate)new cThreadSafeInvoker.SetControlTextColor(this.ThreadSafeSetTextColor), (object)ctl_Target, (object)clr_Color);
+                ctl_Target.Invoke(new cThreadSafeInvoker.SetControlTextColor(this.ThreadSafeSetTextColor), ctl_Target, clr_Color);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }
@@ -221,14 +218,14 @@ namespace Xducer_Cal_Sled
         {
             try
             {
-                txt_Target.Invoke((Delegate)new cThreadSafeInvoker.SetTextBoxTextColor(this.ThreadSafeSetTextBoxTextColor), (object)txt_Target, (object)clr_Color);
+                txt_Target.Invoke(new cThreadSafeInvoker.SetTextBoxTextColor(this.ThreadSafeSetTextBoxTextColor), txt_Target, clr_Color);
                 return true;
             }
-            catch (ObjectDisposedException ex)
+            catch (ObjectDisposedException)
             {
                 return false;
             }
-            catch (InvalidOperationException ex)
+            catch (InvalidOperationException)
             {
                 return false;
             }

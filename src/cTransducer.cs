@@ -122,11 +122,8 @@ namespace Xducer_Cal_Sled
                 sAccuracy = accuracy;
                 sDKD = dkd;
                 iLinearityPts = number_linearity_points;
-                dLCCValues = new List<double>();
                 dLCCValues = lcc_values;
-                dLCMValues = new List<double>();
                 dLCMValues = lcm_values;
-                LinearityPoints = new List<cLinearityPoint>();
                 LinearityPoints = linearity_values;
             }
 
@@ -2066,16 +2063,14 @@ namespace Xducer_Cal_Sled
 
         private List<stLinDelta> SortDeltas(List<stLinDelta> data)
         {
-            List<stLinDelta> ret_data = new List<stLinDelta>();
-            ret_data = data;
+            List<stLinDelta> ret_data = data;
             for (int i = 0; i < ret_data.Count; i++)
             {
                 for (int j = 0; j < ret_data.Count - i - 1; j++)
                 {
                     if (ret_data[j].diff > ret_data[j + 1].diff)
                     {
-                        stLinDelta t = new stLinDelta();
-                        t = ret_data[j];
+                        stLinDelta t = ret_data[j];
                         ret_data[j] = ret_data[(j + 1)];
                         ret_data[j + 1] = t;
                     }
@@ -2086,10 +2081,8 @@ namespace Xducer_Cal_Sled
 
         private List<int> SortSegments(List<int> data)
         {
-            List<int> ret_data = new List<int>();
-            List<double> sorted_final_seg = new List<double>();
-            ret_data = data;
-            sorted_final_seg = finalSeg;
+            List<int> ret_data = data;
+            List<double> sorted_final_seg = finalSeg;
 
             for (int i = 0; i < ret_data.Count; i++)
             {
