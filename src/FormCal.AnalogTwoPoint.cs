@@ -40,12 +40,12 @@ namespace Xducer_Cal_Sled
             double offset = 0;
 
             double slope = 1;
-            // ADCgain and revision map the min..max text-box range linearly onto 4..20.
+            // ADCgain and yint map the min..max text-box range linearly onto 4..20.
             double ADCgain = 0;
 
             double slopeV = 1;
             
-            double revision;
+            double yint;
             // Holds individual readings for StdDev. Only the dut.NewXdu branch fills it, and the
             // second pass writes over the first.
             double[] avgArray = new double[30];
@@ -275,9 +275,9 @@ namespace Xducer_Cal_Sled
                                        // For example, min 1 and max 5 give a gain of 16 / 4 = 4.
                                        ADCgain = 16 / (double.Parse(maxTextBox.Text) - double.Parse(minTextBox.Text));
                                        // Shifts the mapping so min lands on 4. With min 1 and gain
-                                       // 4, revision is 4 - 4 = 0, so a reading of 1 maps to 4 and
+                                       // 4, yint is 4 - 4 = 0, so a reading of 1 maps to 4 and
                                        // 5 maps to 20.
-                                       revision = 4 - (ADCgain * double.Parse(minTextBox.Text));
+                                       yint = 4 - (ADCgain * double.Parse(minTextBox.Text));
 
                                        // Divides the entered high value by txtRValue and
                                        // multiplies by 1000. For example, 5 / 250 * 1000 = 20.
@@ -288,8 +288,8 @@ namespace Xducer_Cal_Sled
 
                                        // Maps both mean readings onto the 4-to-20 scale so they
                                        // can be compared with the scaled entries.
-                                       P1_TrueP = (P1_TrueP * ADCgain) + revision;
-                                       P2_TrueP = (P2_TrueP * ADCgain) + revision;
+                                       P1_TrueP = (P1_TrueP * ADCgain) + yint;
+                                       P2_TrueP = (P2_TrueP * ADCgain) + yint;
 
                                        // The span is the slope of mapped readings against scaled
                                        // entries. Readings mapping to 4.2 and 19.8 against entries

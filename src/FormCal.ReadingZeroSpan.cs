@@ -649,7 +649,7 @@ namespace Xducer_Cal_Sled
                      }
                      if (response == DialogResult.Yes)
                      {
-                        double DES;
+                        double s;
                         if (dut.NewXdu)
                         {
                            cmd = dut.CmdHeader + "CAL_SPAN " + dP.ToString("G8");
@@ -658,10 +658,10 @@ namespace Xducer_Cal_Sled
                            dummy = dut.Talk(cmd).Trim();
                            if (dummy.Length >= 1)
                            {
-                              DES = 1;
-                              if (double.TryParse(dummy.Trim(), out DES))
+                              s = 1;
+                              if (double.TryParse(dummy.Trim(), out s))
                               {
-                                 dut.SetSpan(DES);
+                                 dut.SetSpan(s);
                                  if (scientificToolStripMenuItem.Checked)
                                     txtCS.Text = dummy.Trim();
                                  else
@@ -680,11 +680,11 @@ namespace Xducer_Cal_Sled
                            dummy = dut.Talk(cmd).Trim();
                            if (dummy.Split(' ').Length >= 2)
                            {
-                              DES = 1;
+                              s = 1;
                               string[] sa = dummy.Split(' ');
-                              if (double.TryParse(sa[dummy.Split(' ').Length - 1].Trim(), out DES))
+                              if (double.TryParse(sa[dummy.Split(' ').Length - 1].Trim(), out s))
                               {
-                                 dut.SetSpan(DES);
+                                 dut.SetSpan(s);
                                  txtCS.Text = common.language.ConvertRadixChar(sa[dummy.Split(' ').Length - 1].Trim(), false);
                               }
                               else bExit = true;

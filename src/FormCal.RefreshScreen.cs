@@ -111,8 +111,8 @@ namespace Xducer_Cal_Sled
 			}
 			if (dummy.Trim().Length > 0)
 			{
-				var cmp = dummy;
-				if (cmp.Split(',').Length >= 3)
+				var sIdReply = dummy;
+				if (sIdReply.Split(',').Length >= 3)
 				{
 					double dPMin, dPMax, dZC, dSC;
 					if (dummy.Contains("DPT 6000") || dummy.Trim().Split(',')[1].Split(' ')[1].Trim().StartsWith("55") || dummy.Trim().Split(',')[1].Split(' ')[1].Trim().StartsWith("86"))
@@ -150,13 +150,13 @@ namespace Xducer_Cal_Sled
 							dummy = dut.Talk(cmd, true, false).Trim();
 							dut.SetAddress(dummy.Trim());
 						}
-						else if (cmp.Trim().Split(',')[0].Trim().Split(' ')[0].Trim().Length > 1)
+						else if (sIdReply.Trim().Split(',')[0].Trim().Split(' ')[0].Trim().Length > 1)
 						{
 							dut.SetAddress("*");
 						}
 						else
 						{
-							dut.SetAddress(cmp.Trim().Split(',')[0].Trim().Split(' ')[0].Trim());
+							dut.SetAddress(sIdReply.Trim().Split(',')[0].Trim().Split(' ')[0].Trim());
 						}
 						txtSN.Text = dut.GetSerialNumber();
 						txtMD.Text = dut.GetModel();
@@ -228,13 +228,13 @@ namespace Xducer_Cal_Sled
 						dummy = dut.Talk(cmd, true, false).Trim();
 						if (dummy.Length >= 1)
 						{
-							int nUnited = 1; // our model typically
+							int nUnitIndex = 1; // our model typically
 
-							if (int.TryParse(dummy.Trim(), out nUnited))
+							if (int.TryParse(dummy.Trim(), out nUnitIndex))
 							{
-								comboUnits.Text = nUnited.ToString() + ": " + common.GetUnitLabel(nUnited);
-								dut.SetNativeUnitCode(nUnited);
-								dut.SetActiveUnitCode(nUnited);
+								comboUnits.Text = nUnitIndex.ToString() + ": " + common.GetUnitLabel(nUnitIndex);
+								dut.SetNativeUnitCode(nUnitIndex);
+								dut.SetActiveUnitCode(nUnitIndex);
 							}
 							else
 							{
@@ -423,10 +423,10 @@ namespace Xducer_Cal_Sled
 					{
 						if (dut.GetModel().Contains("CPT6030"))
 						{
-							double tempID, tempIA, tempIB, tempIC;
+							double dAMin, dAMax, dAZ, dAS;
 							cmd = dut.CmdHeader + "ANA_MIN?";
 							dummy = dut.Talk(cmd, true, false).Trim();
-							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out tempID)))
+							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out dAMin)))
 							{
 								if (scientificToolStripMenuItem.Checked == true)
 								{
@@ -434,12 +434,12 @@ namespace Xducer_Cal_Sled
 								}
 								else
 								{
-									txtAMin.Text = common.language.ConvertRadixChar(tempID.ToString());
+									txtAMin.Text = common.language.ConvertRadixChar(dAMin.ToString());
 								}
 							}
 							cmd = dut.CmdHeader + "ANA_MAX?";
 							dummy = dut.Talk(cmd, true, false).Trim();
-							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out tempIA)))
+							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out dAMax)))
 							{
 								if (scientificToolStripMenuItem.Checked == true)
 								{
@@ -447,12 +447,12 @@ namespace Xducer_Cal_Sled
 								}
 								else
 								{
-									txtAMax.Text = common.language.ConvertRadixChar(tempIA.ToString());
+									txtAMax.Text = common.language.ConvertRadixChar(dAMax.ToString());
 								}
 							}
 							cmd = dut.CmdHeader + "ANA_ZERO?";
 							dummy = dut.Talk(cmd, true, false).Trim();
-							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out tempIB)))
+							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out dAZ)))
 							{
 								if (scientificToolStripMenuItem.Checked == true)
 								{
@@ -460,12 +460,12 @@ namespace Xducer_Cal_Sled
 								}
 								else
 								{
-									txtAZ.Text = common.language.ConvertRadixChar(tempIB.ToString());
+									txtAZ.Text = common.language.ConvertRadixChar(dAZ.ToString());
 								}
 							}
 							cmd = dut.CmdHeader + "ANA_SPAN?";
 							dummy = dut.Talk(cmd, true, false).Trim();
-							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out tempIC)))
+							if ((dummy.Length >= 1) && (double.TryParse(dummy.Trim(), out dAS)))
 							{
 								if (scientificToolStripMenuItem.Checked == true)
 								{
@@ -473,7 +473,7 @@ namespace Xducer_Cal_Sled
 								}
 								else
 								{
-									txtAS.Text = common.language.ConvertRadixChar(tempIC.ToString());
+									txtAS.Text = common.language.ConvertRadixChar(dAS.ToString());
 								}
 							}
 						}

@@ -241,11 +241,11 @@ namespace Xducer_Cal_Sled
                     sNum = common.language.ConvertRadixChar(dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex].Value.ToString().Trim(), true);
                     if (Double.TryParse(sNum, out dNum))
                     {
-                        stReturnType bSuccess = UpdateCellValue(this.iRowIndex, dNum);
-                        if (!bSuccess.bSuccess)
+                        stReturnType rReturn = UpdateCellValue(this.iRowIndex, dNum);
+                        if (!rReturn.bSuccess)
                         {
                             bError = true;
-                            sErrorMsg = bSuccess.sError;
+                            sErrorMsg = rReturn.sError;
                         }
                     }
                     else
@@ -445,8 +445,8 @@ namespace Xducer_Cal_Sled
                     this.comboBoxPts.Text = dut.GetLinearityPts().ToString();
                     dut.SetLinearityAveraged(bTempDirection);
                     this.chkDirection.Checked = dut.GetLinearityAveraged();
-                    stReturnType bSuccess = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
-                    if (bSuccess.bSuccess)
+                    stReturnType rReturn = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
+                    if (rReturn.bSuccess)
                     {
                         for (int i = 0; i < lCBData.Count; i++)
                         {
@@ -547,7 +547,7 @@ namespace Xducer_Cal_Sled
                     else
                     {
                         bInputValid = false;
-                        errorMsg = bSuccess.sError;
+                        errorMsg = rReturn.sError;
                         errorTitle = common.language.FindPhrase(cLanguage.Phrases.Phrases_Error) + ": " + common.language.FindPhrase(cLanguage.Phrases.Phrases_Update_Grid);
                     }
                 }
@@ -569,12 +569,12 @@ namespace Xducer_Cal_Sled
         {
 
             this.Cursor = Cursors.WaitCursor;
-            stReturnType bSuccess = new stReturnType();
+            stReturnType rReturn = new stReturnType();
             if ((dut.NewXdu)&&(dut.GetVersion() < 1.14))
             {
                 TranslateDataToPsi();
             }
-            bSuccess = dut.CalculateLinearityAdjustment();
+            rReturn = dut.CalculateLinearityAdjustment();
             if ((dut.NewXdu)&&(dut.GetVersion() < 1.14))
             {
                 //back to the transducer's unit, so that another click or the graph reads the points as before
@@ -584,7 +584,7 @@ namespace Xducer_Cal_Sled
                     dut.SetTruePressure(i, common.ConvertUnits(dut.GetTruePressure(i, true), 1, dut.GetNativeUnitCode()));
                 }
             }
-            if (bSuccess.bSuccess)
+            if (rReturn.bSuccess)
             {
                 if (LoadLinearityCorrection())
                 {
@@ -606,7 +606,7 @@ namespace Xducer_Cal_Sled
             else
             {
                 this.Cursor = Cursors.Default;
-                MessageBox.Show(bSuccess.sError,
+                MessageBox.Show(rReturn.sError,
                     common.language.FindPhrase(cLanguage.Phrases.Phrases_Error) + ": " + common.language.FindPhrase(cLanguage.Phrases.Phrases_Calculate_Adjustment),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
@@ -992,11 +992,11 @@ namespace Xducer_Cal_Sled
                 if (bSuccessCheck)
                 {
                     dut.SetLinearityAveraged(chkDirection.Checked);
-                    stReturnType bSuccess = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
-                    if (!bSuccess.bSuccess)
+                    stReturnType rReturn = UpdateGrid(dut.GetLinearityPts(), dut.GetLinearityAveraged());
+                    if (!rReturn.bSuccess)
                     {
                         this.Cursor = Cursors.Default;
-                        MessageBox.Show(bSuccess.sError,
+                        MessageBox.Show(rReturn.sError,
                             common.language.FindPhrase(cLanguage.Phrases.Phrases_Error) + ": " + common.language.FindPhrase(cLanguage.Phrases.Phrases_Update_Grid),
                             MessageBoxButtons.OK,
                             MessageBoxIcon.Warning);
@@ -1455,15 +1455,15 @@ namespace Xducer_Cal_Sled
                 if (Double.TryParse(strNum, out dNum))
                 {
                     // Update the system, verify no errors
-                    stReturnType bSuccess = UpdateCellValue(this.iRowIndex, dNum);
-                    if (bSuccess.bSuccess)
+                    stReturnType rReturn = UpdateCellValue(this.iRowIndex, dNum);
+                    if (rReturn.bSuccess)
                     {
                         dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex].Value = common.language.ConvertRadixChar(strNum, false);
                     }
                     else
                     {
                         bError = true;
-                        sErrorMsg = bSuccess.sError;
+                        sErrorMsg = rReturn.sError;
                     }
                 }
                 else
@@ -1526,7 +1526,7 @@ namespace Xducer_Cal_Sled
                     case 2:
                         if (dut.GetTruePressureValid(iLinearityIndex))
                         {
-                            bool bSuccess1 = false;
+                            bool bClearActual = false;
                             if (dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex + 1].Value != null)
                             {
                                 double dVal2 = 0;
@@ -1547,14 +1547,14 @@ namespace Xducer_Cal_Sled
                                 }
                                 else
                                 {
-                                    bSuccess1 = true;
+                                    bClearActual = true;
                                 }
                             }
                             else
                             {
-                                bSuccess1 = true;
+                                bClearActual = true;
                             }
-                            if (bSuccess1)
+                            if (bClearActual)
                             {
                                 dut.SetActualPressure(iLinearityIndex, 0);
                                 dut.SetActualPressureValid(iLinearityIndex, false);
@@ -1570,7 +1570,7 @@ namespace Xducer_Cal_Sled
                     case 3:
                         if (dut.GetTruePressureValid(iLinearityIndex))
                         {
-                            bool bSuccess2 = false;
+                            bool bClearActual = false;
                             if (dgvGrid.Rows[this.iRowIndex].Cells[this.iColIndex - 1].Value != null)
                             {
                                 double dVal2 = 0;
@@ -1591,14 +1591,14 @@ namespace Xducer_Cal_Sled
                                 }
                                 else
                                 {
-                                    bSuccess2 = true;
+                                    bClearActual = true;
                                 }
                             }
                             else
                             {
-                                bSuccess2 = true;
+                                bClearActual = true;
                             }
-                            if (bSuccess2)
+                            if (bClearActual)
                             {
                                 dut.SetActualPressure(iLinearityIndex, 0);
                                 dut.SetActualPressureValid(iLinearityIndex, false);

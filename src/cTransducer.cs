@@ -163,7 +163,7 @@ namespace Xducer_Cal_Sled
             bSupport_Linearity = lin_ok;
             bSupport_DKD = dkd_ok;
 
-            lib = new cCommunication(ref LogObj, Comport, Baudrate);
+            communication = new cCommunication(ref LogObj, Comport, Baudrate);
             ranges = new List<cRange>();
             if (typ == eTransducerType.TT_SINGLE)
             {
@@ -240,7 +240,7 @@ namespace Xducer_Cal_Sled
         private List<double> finalInt = new List<double>();
 
         private cLog log;
-        private cCommunication lib;
+        private cCommunication communication;
         private cCommon common;
 
         public List<cRange> ranges;
@@ -2135,7 +2135,7 @@ namespace Xducer_Cal_Sled
             eTransducerType ret = eTransducerType.TT_SINGLE;
 
 	        string retStr = "";
-	        retStr = lib.talk("#" + GetAddress() + "CHAN?", displayToLog, false, waitTime);
+	        retStr = communication.talk("#" + GetAddress() + "CHAN?", displayToLog, false, waitTime);
 	        if (retStr.Contains("Unknown Command") == false) 
             {
 		        if (retStr.Trim() != "") 
@@ -2144,14 +2144,14 @@ namespace Xducer_Cal_Sled
 		        } 
                 else 
                 {
-			        lib.talk("#" + GetAddress() + "SW 2", displayToLog, true, waitTimeLong);
-			        retStr = lib.talk("#" + GetAddress() + "B?", displayToLog, false, waitTime);
+			        communication.talk("#" + GetAddress() + "SW 2", displayToLog, true, waitTimeLong);
+			        retStr = communication.talk("#" + GetAddress() + "B?", displayToLog, false, waitTime);
 			        string[] parsedBus = retStr.Trim().Split(' ');
 			        if (parsedBus[parsedBus.Length - 1].Trim() == "2") 
                     {
 				        ret = eTransducerType.TT_TDS;
 			        }
-			        lib.talk("#" + GetAddress() + "SW 1", displayToLog, true, waitTimeLong);
+			        communication.talk("#" + GetAddress() + "SW 1", displayToLog, true, waitTimeLong);
 		        }
 	        }
         	
@@ -2160,12 +2160,12 @@ namespace Xducer_Cal_Sled
 
         public string Talk(string cmd, bool DisplayLog = false, bool waitForR = false, int timeout = -1)
         {
-            return lib.talk(cmd, DisplayLog, waitForR, timeout);
+            return communication.talk(cmd, DisplayLog, waitForR, timeout);
         }
         
         public void EndTalk()
         {
-            lib.close();
+            communication.close();
         }
     }
 }
