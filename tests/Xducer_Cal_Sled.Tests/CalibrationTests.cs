@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Xducer_Cal_Sled.Tests
 {
-    // One test a job of the calibration window, through the program as Program starts it
+    // The calibration window, one test for each of its tasks, through the program as Program starts it
     public class CalibrationTests
     {
         // Asks the transducer with the program's own dut.Talk; the older set's reply is its last token
