@@ -1116,9 +1116,9 @@ namespace Xducer_Cal_Sled
                 if (dut.NewXdu && !Properties.Settings.Default.NumFormat)
                 {
                     string sTemp;
-                    sTemp = (double.Parse(common.language.ConvertRadixChar(dRangeMin.ToString(), false))).ToString("F" + dut.resolution);
+                    sTemp = common.language.ConvertRadixChar(dRangeMin.ToString("F" + dut.resolution), false);
                     this.txtMin.Text = sTemp;
-                    sTemp = (double.Parse(common.language.ConvertRadixChar(dRangeMax.ToString(), false))).ToString("F" + dut.resolution);
+                    sTemp = common.language.ConvertRadixChar(dRangeMax.ToString("F" + dut.resolution), false);
                     this.txtMax.Text = sTemp;
                 }
                 else
@@ -1286,8 +1286,8 @@ namespace Xducer_Cal_Sled
                         if (strResult.Trim().Length > 0 && (strResult.Trim().Contains(' ') || dut.NewXdu))
                         {
                             //Parse response from Valraren-----------------------
-                            //cut off the first value (just an address character)
-                            strReadValueToDisplay = strResult.Trim().Substring(1, strResult.Trim().Length - 1);
+                            //cut off the first value (just an address character); the newer set's reply has none, and drops only a + sign
+                            strReadValueToDisplay = dut.NewXdu ? strResult.Trim().TrimStart('+') : strResult.Trim().Substring(1, strResult.Trim().Length - 1);
                             double dVal;
 
                             //CONVERT
@@ -1322,7 +1322,7 @@ namespace Xducer_Cal_Sled
                             }
                             if (dut.NewXdu && !Properties.Settings.Default.NumFormat)
                             {
-                                tsi.InvokeSetTextBoxText(ref txtReading, (double.Parse(common.language.ConvertRadixChar(strPressure.Trim(), false))).ToString("F" + dut.resolution));
+                                tsi.InvokeSetTextBoxText(ref txtReading, common.language.ConvertRadixChar(double.Parse(strPressure.Trim()).ToString("F" + dut.resolution), false));
    
                             }
                             else

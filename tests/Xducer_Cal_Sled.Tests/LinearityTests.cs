@@ -117,7 +117,11 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Answer("Yes", "All entered data will be lost"),
                     Ui.Until(() => Grid().Rows.Count == 3),
                     Ui.Do(() => { TypeCell(0, 2, "0.01"); TypeCell(2, 2, "100.01"); }),
-                    Ui.Do(() => { device.Apply(50.01); Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true; }),
+                    // the newer set's reading has no address character: its minus sign stays
+                    Ui.Do(() => { device.Apply(-0.02); Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true; }),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text != ""),
+                    Ui.Do(() => Assert.Equal("-0.02000", Ui.Get<TextBox>(Lin(), "txtReading").Text)),
+                    Ui.Do(() => device.Apply(50.01)),
                     Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text == "50.01000"),
                     // the target is clicked coming from the cell below it
                     Ui.Do(() => Grid().CurrentCell = Grid().Rows[2].Cells[2]),
@@ -139,6 +143,25 @@ namespace Xducer_Cal_Sled.Tests
                     Ui.Until(() => Lin() == null));
                 Assert.Equal(new[] { 0.01, 50.01, 100.01 }, cells.Select(c => double.Parse(c, System.Globalization.CultureInfo.InvariantCulture)));
                 Assert.Equal(-0.01, double.Parse(coefficient, System.Globalization.CultureInfo.InvariantCulture), 9);
+            }
+        }
+
+        [Fact]
+        public void NewerSetInGermanShowsTheRangeAndReadingWithTheDecimalComma()
+        {
+            using (Device device = new Device("new"))
+            {
+                device.Apply(25.02);
+                string[] shown = null;
+                Ui.RunCal(device,
+                    main => Ui.Get<ComboBox>(main, "comboLanguage").SelectedIndex = 1,
+                    Open(),
+                    Ui.Until(() => Lin() != null),
+                    Ui.Do(() => Ui.Get<RadioButton>(Lin(), "rbLiveCal").Checked = true),
+                    Ui.Until(() => Ui.Get<TextBox>(Lin(), "txtReading").Text != ""),
+                    Ui.Do(() => shown = new[] { Ui.Get<TextBox>(Lin(), "txtMax").Text, Ui.Get<TextBox>(Lin(), "txtReading").Text }),
+                    Press("btnExit"));
+                Assert.Equal(new[] { "100,00000", "25,02000" }, shown);
             }
         }
 
